@@ -1,0 +1,97 @@
+using UnityEngine;
+
+public class assetbundleteset : MonoBehaviour
+{
+	bool isRestored;
+
+	void CreateBundle(string name)
+	{
+		AssetBundle ab = AssetBundle.LoadFromFile("Assets/Resources/Firm1q.bytes");
+
+		WWW couch_data = new WWW(string.Empty);
+		couch_data.assetBundle.mainAsset.name = ab.mainAsset.name;
+
+		if (ab.mainAsset == null)
+			Debug.Log("===Nope, sending isn't working");
+		else
+		{
+			AssetBundleCreateRequest serializedAssetBundle = AssetBundle.LoadFromMemoryAsync(couch_data.bytes);
+			Debug.Log("===YAY! sending: " + ab.mainAsset.name);
+		}
+
+	}
+
+	void SerializeBundle(string name)
+	{
+		var fileAsText = Resources.Load(name + "q") as TextAsset;
+		if (fileAsText != null)
+		{
+			byte[] couch_data = fileAsText.bytes.Clone() as byte[];
+			Debug.Log("===Byte[] ready");
+		}
+		else Debug.Log("===fileAsText is null");
+
+	}
+
+	void RestoreBundle(string name)
+	{
+		if (!isRestored)
+		{
+			Vector3 defaultObjPos = new Vector3(0.0f, 0.0f, 0.0f);
+			Quaternion q = new Quaternion(0, 0, 0, 0);
+			AssetBundle ab = AssetBundle.LoadFromFile("Assets/Resources/" + name + "q.bytes");
+			if (ab.mainAsset == null)
+				Debug.Log("===Nope, this isn't working");
+			else
+			{
+				Instantiate(ab.mainAsset, defaultObjPos, q);
+				Debug.Log("===YAY! Found the gameobject: " + ab.mainAsset.name);
+			}
+			isRestored = true;
+		}
+	}
+
+	void Update()
+	{
+
+		if (Input.GetKey(KeyCode.D))
+		{
+			CreateBundle("Firm1");
+		}
+
+		if (Input.GetKey(KeyCode.S))
+		{
+			SerializeBundle("Firm1");
+		}
+
+		if (Input.GetKey(KeyCode.A))
+		{
+			RestoreBundle("Firm1");
+		}
+	}
+
+	void OnGUI()
+	{
+		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
+		if (GUILayout.Button("CreateBundle"))
+		{
+			CreateBundle("Firm1");
+		}
+
+
+		if (GUILayout.Button("SerializeBundle"))
+		{
+			SerializeBundle("Firm1");
+		}
+
+
+		if (GUILayout.Button("RestoreBundle"))
+		{
+			RestoreBundle("Firm1");
+		}
+	}
+
+	void Start()
+	{
+	}
+}

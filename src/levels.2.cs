@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class levels:MonoBehaviour
+{
+
+	public GameObject Inter;
+
+
+}
