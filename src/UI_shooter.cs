@@ -170,6 +170,7 @@ public class UI_shooter : MonoBehaviour
         if(disp==dis.howto)
         {
             onWndDisable(disp);
+            wndHowto.SetActive(true);
             GameObject.Find("ttl_help1").GetComponent<Text>().text=L.w[lngN,32,1];
 			// Indexed [row, page]; only rows 0–7 of pages 0–2 are filled. Page 0 takes group 17
 			// items 0–7, page 1 takes group 17 items 8–9 and then group 18 items 0–5, and page 2

@@ -99,6 +99,33 @@ public class XML_lang : MonoBehaviour
             L.w[1, 9, 2] = "Вы добрались до уровня " + PlayerPrefs.GetInt("level") + ", хотите ли Вы продолжить игру?";
             #endregion
 
+            #region Howto
+            L.w[1, 17, 0] = "W, S или кнопки вперед и назад - идти вперед и назад.";
+            L.w[1, 17, 1] = "A, D или кнопки влево и вправо - шаг в сторону.";
+            L.w[1, 17, 2] = "Мышь за краем экрана или стрелки поворота - поворот.";
+            L.w[1, 17, 3] = "Наклон телефона тоже поворачивает героя.";
+            L.w[1, 17, 4] = "Мышь за верхним или нижним краем - взгляд вверх и вниз.";
+            L.w[1, 17, 5] = "Левая кнопка мыши или кнопка огня - выстрел.";
+            L.w[1, 17, 6] = "Когда обойма пуста, оружие перезаряжается из запаса.";
+            L.w[1, 17, 7] = "Патроны в обойме и в запасе видны внизу экрана.";
+            L.w[1, 17, 8] = "За каждого убитого врага платят деньги.";
+            L.w[1, 17, 9] = "За босса платят больше.";
+            L.w[1, 18, 0] = "Вооруженные враги стреляют, когда видят тебя.";
+            L.w[1, 18, 1] = "Бронежилет из магазина оружия уменьшает урон.";
+            L.w[1, 18, 2] = "Кровь на экране показывает, что ты ранен.";
+            L.w[1, 18, 3] = "Медики лечат всех, кто рядом, пока у них есть силы.";
+            L.w[1, 18, 4] = "Подойди к убитому вооруженному врагу, чтобы забрать патроны.";
+            L.w[1, 18, 5] = "Так можно забрать и его оружие.";
+            L.w[1, 18, 6] = "Берегись машин: они калечат и убивают.";
+            L.w[1, 18, 7] = "В магазине оружия продаются оружие, патроны и броня.";
+            L.w[1, 18, 8] = "В магазине есть рейтинг, золото и отключение рекламы.";
+            L.w[1, 18, 9] = "Рейтинг открывает новые образы в настройках.";
+            L.w[1, 18, 10] = "Убей всех боссов, чтобы пройти уровень.";
+            L.w[1, 18, 11] = "Всего восемь уровней, потом все начнется сначала.";
+            L.w[1, 18, 12] = "Если ты погиб, деньги и оружие теряются.";
+            L.w[1, 18, 13] = "Уровень начнется заново.";
+            #endregion
+
             #region Names
             L.w[1, 20, 0] = "Пистолет Макарова. Надежный. С полной обоймой.";
             L.w[1, 20, 1] = "Пистолет-пулемет Кедр с полной обоймой.       ";
@@ -316,6 +343,33 @@ public class XML_lang : MonoBehaviour
         L.w[2, 9, 0] = "Start over";
         L.w[2, 9, 1] = "Continue job";
         L.w[2, 9, 2] = "You have got a level #" + PlayerPrefs.GetInt("level") + ", do you want to continue the game?";
+        #endregion
+
+        #region Howto
+        L.w[2, 17, 0] = "W, S or the forward and back buttons - walk forward and back.";
+        L.w[2, 17, 1] = "A, D or the left and right buttons - step aside.";
+        L.w[2, 17, 2] = "Mouse past the screen edge or the turn arrows - turn.";
+        L.w[2, 17, 3] = "Tilting the phone turns you too.";
+        L.w[2, 17, 4] = "Mouse past the top or bottom edge - look up and down.";
+        L.w[2, 17, 5] = "Left mouse button or the fire button - shoot.";
+        L.w[2, 17, 6] = "An empty magazine reloads from your reserve.";
+        L.w[2, 17, 7] = "Rounds in the magazine and in reserve show at the bottom.";
+        L.w[2, 17, 8] = "Every enemy you kill pays money.";
+        L.w[2, 17, 9] = "A boss pays more.";
+        L.w[2, 18, 0] = "Armed enemies shoot when they see you.";
+        L.w[2, 18, 1] = "Armour from the weapon shop cuts the damage.";
+        L.w[2, 18, 2] = "Blood on the screen shows you are hurt.";
+        L.w[2, 18, 3] = "Medics heal everyone near them while they have energy.";
+        L.w[2, 18, 4] = "Walk onto a dead armed enemy to take his ammo.";
+        L.w[2, 18, 5] = "You take his gun that way too.";
+        L.w[2, 18, 6] = "Mind the cars: they hurt and kill.";
+        L.w[2, 18, 7] = "The weapon shop sells guns, ammo and armour.";
+        L.w[2, 18, 8] = "The shop sells rating, gold and no ads.";
+        L.w[2, 18, 9] = "Rating opens new skins in the options.";
+        L.w[2, 18, 10] = "Kill all the bosses to finish a level.";
+        L.w[2, 18, 11] = "There are eight levels, then it all starts again.";
+        L.w[2, 18, 12] = "If you die, you lose your money and guns.";
+        L.w[2, 18, 13] = "The level starts again.";
         #endregion
 
         #region Names

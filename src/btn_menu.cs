@@ -51,6 +51,11 @@ public class btn_menu : MonoBehaviour {
 		mtest.ui.disp = UI_shooter.dis.howto;
 	}
 
+	// The how-to page buttons pass their page, 0 to 2.
+	public void btnHowtoPage(int page){
+		mtest.ui.cpage = page;
+	}
+
 	public void btnMulti(){
 		if (PlayerPrefs.GetInt("Snd") == 0) click5.GetComponent<AudioSource>().Play();
 		mtest.ui.disp = UI_shooter.dis.multi;

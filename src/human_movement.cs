@@ -380,7 +380,7 @@ public class human_movement:MonoBehaviour {
 				bool around_lOff = true;
 				bool around_rOff = true;
 				for(int ii=0;ii<UD.tp.Length;ii++){
-					if(UD.tp[ii]!=UsrData.tme.none){
+					if(UD.tp[ii]!=UsrData.tme.no){
 						WhichButton(ii);
 				
 					act = true;

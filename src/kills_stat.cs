@@ -36,7 +36,7 @@ public class kills_stat : MonoBehaviour {
 			
 			p1.SetActive(true);
 			GameObject.Find ("txt_stat11").GetComponent<Text>().text = n1;
-			GameObject.Find ("txt_stat22").GetComponent<Text>().text = n2;
+			GameObject.Find ("txt_stat12").GetComponent<Text>().text = n2;
 
 			GameObject.Find ("img_stat1").GetComponent<Image>().sprite = Resources.Load<Sprite>("town/gun"+weap_id+"_stat");
 			act_num=0;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class levels:MonoBehaviour
+public partial class levels:MonoBehaviour
 {
 
 	public GameObject Inter;

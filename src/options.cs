@@ -1,5 +1,5 @@
 using UnityEngine;
-using mtest;
+using static mtest;
 using System.Linq;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;

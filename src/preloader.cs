@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using mtest;
+using static mtest;
 using UnityEngine.UI;
 
 public class preloader : MonoBehaviour {

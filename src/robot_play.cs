@@ -1,5 +1,5 @@
 using UnityEngine;
-using mtest;
+using static mtest;
 
 public class robot_play : MonoBehaviour {
 

@@ -178,7 +178,7 @@ public class shop : MonoBehaviour {
 				           );
 			}
 			
-			GoogleIAB.consumeProduct("ads"+product.ToString());  //NOADS_ADD_...
+			GoogleIAB.consumeProduct(ProductSku(product));  //NOADS_ADD_...
 
 
 			
