@@ -42,6 +42,9 @@ public static class ScreenView
 		if (b != null && g.transform.childCount > 0 && g.transform.GetChild(0).GetComponent<Text>() != null)
 			what = "[" + g.transform.GetChild(0).GetComponent<Text>().text + "]" + (i != null && i.sprite != null ? " " + i.sprite.name : "");
 		if (b != null && !b.interactable) what += " (disabled)";
+		RectTransform r = g.GetComponent<RectTransform>();
+		if (i != null && i.enabled && r != null && (r.anchorMin.x != 0 || r.anchorMin.y != 0 || r.anchorMax.x != 1 || r.anchorMax.y != 1))
+			what += " at " + r.anchorMin + "-" + r.anchorMax;
 		bool ui = g.GetComponent<RectTransform>() != null || gt != null || tx != null;
 		if (ui && (what != null || g.tag == "wnd")) s.Append(new string(' ', depth * 2) + g.name + (g.tag == "wnd" ? " (window)" : "") + (what == null ? "" : ": " + what) + "\n");
 		foreach (Transform c in g.transform)

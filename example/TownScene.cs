@@ -100,7 +100,7 @@ public static partial class Scenes
 
 		// Graphics prefabs that HUDFPS and options instantiate
 		string[] grafTags = { "graf3", "graf3", "graf1", "graf2", "graf3", "graf3", "graf3" };
-		for (int i = 0; i <= 6; i++) Resources.Register(i.ToString(), Obj("graf_prefab" + i, null, grafTags[i]));
+		for (int i = 0; i <= 6; i++) Resources.Register(i.ToString(), Add<MeshRenderer>(Obj("graf_prefab" + i, null, grafTags[i])).gameObject);
 
 		// Managers that fill mtest before UI_shooter starts
 		Add<levels>(Obj("levels"));

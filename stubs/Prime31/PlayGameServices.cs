@@ -92,7 +92,7 @@ namespace Prime31
 		// Prints an object; a dictionary as its key=value pairs.
 		public static void logObject(object obj)
 		{
-			if (obj is IDictionary d) Console.WriteLine(string.Join(", ", d.Cast<DictionaryEntry>().Select(e => e.Key + "=" + e.Value)));
+			if (obj is IDictionary d) Console.WriteLine(string.Join(", ", d.Keys.Cast<object>().Select(k => k + "=" + d[k])));
 			else Console.WriteLine(obj);
 		}
 	}

@@ -329,19 +329,27 @@ namespace UnityEngine
 		// Empties the scene and resets time, input and GUI (a fresh start for the host or a test).
 		public static void Reset()
 		{
-			foreach (GameObject g in GameObject.scene.ToArray()) if (g.transform.parent == null) Object.DestroyImmediate(g);
-			GameObject.scene.Clear();
-			coroutines.Clear(); awoken.Clear(); started.Clear();
-			pendingLoad = null;
+			Clear();
 			Time.time = 0; Time.frameCount = 0;
 			Input.Clear(); GUI.Clear();
 			Application.isQuitting = false;
 		}
+		static void Clear()
+		{
+			foreach (GameObject g in GameObject.scene.ToArray()) if (g.transform.parent == null) Object.DestroyImmediate(g);
+			GameObject.scene.Clear();
+			coroutines.Clear(); awoken.Clear(); started.Clear();
+			pendingLoad = null;
+		}
 
-		// Builds a scene by name after destroying the current one.
+		// A fresh start with the scene of that name.
 		public static void LoadScene(string name)
 		{
 			Reset();
+			Build(name);
+		}
+		static void Build(string name)
+		{
 			loading++;
 			Scenes[name]();
 			loading--;
@@ -371,7 +379,7 @@ namespace UnityEngine
 			if (pendingLoad != null)
 			{
 				pendingLoad.progress = Mathf.Min(1f, pendingLoad.progress + 0.04f);
-				if (pendingLoad.progress >= 1f) { AsyncOperation op = pendingLoad; op.isDone = true; LoadScene(op.scene); }
+				if (pendingLoad.progress >= 1f) { AsyncOperation op = pendingLoad; op.isDone = true; Clear(); Build(op.scene); }
 			}
 			Time.time += FrameTime;
 			Time.frameCount++;

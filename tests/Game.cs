@@ -1,0 +1,48 @@
+// Test helper: starts a scene of the start through the shared frame loop, each test with its own
+// prefs file, and drives it as the example's commands do.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Game
+{
+	static readonly string root = FindRoot();
+	static string FindRoot()
+	{
+		string d = AppContext.BaseDirectory;
+		while (!Directory.Exists(Path.Combine(d, "example"))) d = Path.GetDirectoryName(d);
+		return d;
+	}
+
+	// A fresh prefs file; set prefs after this and before Load.
+	public static void NewPrefs()
+	{
+		Directory.SetCurrentDirectory(root);
+		Environment.SetEnvironmentVariable("PREFS_FILE", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json"));
+		UnityEngine.Random.InitState(7);
+		Scenes.Register();
+	}
+
+	public static void Load(string scene) { EngineLoop.LoadScene(scene); }
+
+	// A town with the language chosen (1 Russian, 2 English): the main menu after the first frames.
+	public static void Town(int lang = 2)
+	{
+		NewPrefs();
+		if (lang > 0) PlayerPrefs.SetInt("lang", lang);
+		Load("town");
+		Frames(3);
+	}
+
+	public static void Frames(int n) { EngineLoop.Frames(n); }
+	public static void Call(string target, string arg = null) { Program.Call(target, arg); }
+	public static GameObject Find(string name) { return GameObject.Find(name); }
+	public static string Text(string name) { return GameObject.Find(name).GetComponent<Text>().text; }
+	public static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+	public static GameObject[] Enemies() { return GameObject.FindGameObjectsWithTag("Enemy"); }
+}
