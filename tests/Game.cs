@@ -26,6 +26,7 @@ public static class Game
 		Environment.SetEnvironmentVariable("PREFS_FILE", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json"));
 		UnityEngine.Random.InitState(7);
 		Scenes.Register();
+		GPGMultiplayer.reset();
 	}
 
 	public static void Load(string scene) { EngineLoop.LoadScene(scene); }
