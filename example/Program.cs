@@ -46,7 +46,7 @@ public static class Program
 			case "tilt": Input.acceleration = new Vector3(float.Parse(w[1]), 0, 0); break;
 			case "gui": GUI.Click(rest(1)); break;
 			case "type": Named(w[1]).GetComponent<UnityEngine.UI.Text>().text = rest(2); break;
-			case "move": Named(w[1]).transform.position = new Vector3(float.Parse(w[2]), float.Parse(w[3]), float.Parse(w[4])); break;
+			case "move": Named(string.Join(" ", w[1..^3])).transform.position = new Vector3(float.Parse(w[^3]), float.Parse(w[^2]), float.Parse(w[^1])); break;
 			case "screen": Console.Write(ScreenView.Text()); break;
 			default: Console.WriteLine("? commands: frames N, call TYPE.METHOD [ARG], key NAME [N], mouse X Y, touch X Y [N], tilt X, gui LABEL, type NAME TEXT, move NAME X Y Z, screen, quit"); break;
 		}

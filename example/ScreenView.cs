@@ -11,6 +11,7 @@ public static class ScreenView
 	{
 		StringBuilder s = new StringBuilder("== screen t=" + Time.time.ToString("F2") + "\n");
 		foreach (GameObject g in EngineLoop.Objects.Where(o => o.transform.parent == null)) Ui(g, 0, s);
+		if (Camera.main != null) s.Append("camera: " + Camera.main.transform.position + " angles " + Camera.main.transform.eulerAngles + "\n");
 		if (GUI.Controls.Count > 0) s.Append("gui: " + string.Join("  ", GUI.Controls) + "\n");
 		foreach (GameObject g in EngineLoop.Objects.Where(o => o.activeInHierarchy && o.GetComponent<RectTransform>() == null))
 		{

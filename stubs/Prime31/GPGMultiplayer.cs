@@ -2,19 +2,15 @@
 // rooms between instances of the program on this machine over P31RestKit.RoomLink (UDP on
 // 127.0.0.1, ports from GPG_PORT / GPG_PEERS). Participant ids are "p" + port.
 // Datagrams: "seek" (looking for a room; a looking peer answers with "seek"), "room 7001,7002,..."
-// (the lowest port of a room connects it and tells the others all its members), "left", and
-// "data\n" followed by the raw message bytes.
+// (the lowest port of a room connects it and tells the others all its members), "left" (left the
+// room, or no longer looking), and "data\n" followed by the raw message bytes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using P31RestKit;
 
-public class GPGMultiplayerParticipant
-{
-	public string participantId;
-}
-
+public class GPGMultiplayerParticipant { public string participantId; }
 public class GPGRoom { }
 
 public enum GPGRoomUpdateStatus { Ok }
@@ -39,7 +35,7 @@ public static class GPGMultiplayerManager
 public static class GPGMultiplayer
 {
 	const float SeekEvery = 0.5f;
-	const long FreshMs = 2000;
+	const long FreshMs = 3000;
 	static readonly byte[] DataHead = Encoding.ASCII.GetBytes("data\n");
 	static bool looking;
 	static int least, most;
@@ -83,23 +79,16 @@ public static class GPGMultiplayer
 	// Test hook: closes the socket and clears all plugin stand-in state.
 	public static void reset() { RoomLink.Reset(); }
 
-	internal static void Clear()
-	{
-		room = null;
-		looking = false;
-		found.Clear();
-		lastSeek = -1f;
-	}
+	internal static void Clear() { room = null; looking = false; found.Clear(); lastSeek = -1f; }
 
 	static void Look(int minOthers, int maxOthers)
 	{
 		if (room != null) { foreach (int p in room) Send(p, "left"); room = null; }
 		RoomLink.Open();
+		Clear();
 		looking = true;
 		least = Math.Max(1, minOthers);
 		most = Math.Max(least, maxOthers);
-		found.Clear();
-		lastSeek = -1f;
 		Log("looking for " + least + ".." + most + " others");
 	}
 
@@ -137,7 +126,7 @@ public static class GPGMultiplayer
 		}
 		else if (text.StartsWith("room "))
 		{
-			List<int> ports = text.Substring(5).Split(',').Select(s => int.TryParse(s, out int p) ? p : 0).ToList();
+			List<int> ports = text.Substring(5).Split(',').Select(s => int.TryParse(s, out int p) ? p : 0).Where(p => p > 0).ToList();
 			if (!ports.Remove(RoomLink.Port)) return;
 			ports.Sort();
 			if (looking) Connect(ports);
@@ -152,9 +141,10 @@ public static class GPGMultiplayer
 
 	static void Connect(List<int> others)
 	{
+		room = others.OrderBy(p => p).ToList();
+		foreach (int p in found.Keys.Except(room)) Send(p, "left");	// no longer looking: drop me
 		looking = false;
 		found.Clear();
-		room = others.OrderBy(p => p).ToList();
 		Log("room connected: " + string.Join(" ", room.Append(RoomLink.Port).OrderBy(p => p).Select(p => "p" + p)));
 		foreach (int p in room) GPGMultiplayerManager.PeerConnected("p" + p);
 		GPGMultiplayerManager.RoomConnected();

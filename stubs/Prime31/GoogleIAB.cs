@@ -5,10 +5,7 @@ using System;
 using System.Collections.Generic;
 using P31RestKit;
 
-public class GooglePurchase
-{
-	public string productId;
-}
+public class GooglePurchase { public string productId; }
 
 public static class GoogleIABManager
 {
@@ -27,12 +24,7 @@ public static class GoogleIAB
 
 	static GoogleIAB() { RoomLink.Hook(); }
 
-	public static void init(string publicKey)
-	{
-		if (ready) return;
-		ready = true;
-		Console.WriteLine("billing initialised");
-	}
+	public static void init(string publicKey) { if (!ready) Console.WriteLine("billing initialised"); ready = true; }
 	public static void purchaseProduct(string sku) { Console.WriteLine("purchase " + sku + ": not paid"); }
 	public static void consumeProduct(string sku)
 	{
@@ -41,9 +33,5 @@ public static class GoogleIAB
 		RoomLink.Later(() => GoogleIABManager.Consumed(new GooglePurchase { productId = sku }));
 	}
 
-	internal static void Clear()
-	{
-		ready = false;
-		owned.Clear();
-	}
+	internal static void Clear() { ready = false; owned.Clear(); }
 }

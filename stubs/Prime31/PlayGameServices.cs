@@ -36,22 +36,14 @@ public static class PlayGameServices
 		signingIn = SignInFrames;
 		if (debugLog) Console.WriteLine("GPG: signing in");
 	}
-	public static void signOut()
-	{
-		signedIn = false;
-		signingIn = 0;
-		if (debugLog) Console.WriteLine("GPG: signed out");
-	}
+	public static void signOut() { signedIn = false; signingIn = 0; if (debugLog) Console.WriteLine("GPG: signed out"); }
 
 	public static void submitScore(string leaderboardId, long score)
 	{
 		if (string.IsNullOrEmpty(leaderboardId)) { RoomLink.Later(() => GPGManager.ScoreFailed(leaderboardId, "no leaderboard id")); return; }
 		if (!best.TryGetValue(leaderboardId, out long b) || score > b) best[leaderboardId] = score;
-		Dictionary<string, object> report = new Dictionary<string, object>
-		{
-			{ "leaderboardId", leaderboardId }, { "score", score }, { "best", best[leaderboardId] },
-			{ "playerId", GPGMultiplayer.getCurrentPlayerParticipantId() }
-		};
+		Dictionary<string, object> report = new Dictionary<string, object> { { "leaderboardId", leaderboardId }, { "score", score },
+			{ "best", best[leaderboardId] }, { "playerId", GPGMultiplayer.getCurrentPlayerParticipantId() } };
 		RoomLink.Later(() => GPGManager.ScoreSubmitted(leaderboardId, report));
 	}
 
@@ -76,13 +68,7 @@ public static class PlayGameServices
 		}
 	}
 
-	internal static void Clear()
-	{
-		signedIn = false;
-		signingIn = 0;
-		debugLog = false;
-		best.Clear();
-	}
+	internal static void Clear() { signedIn = false; signingIn = 0; debugLog = false; best.Clear(); }
 }
 
 namespace Prime31

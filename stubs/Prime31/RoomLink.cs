@@ -26,36 +26,19 @@ namespace P31RestKit
 		// Touching this makes sure the pump is hooked to the frame loop.
 		internal static void Hook() { }
 
-		// This instance's port: the bound one, else the GPG_PORT setting (0 when unset).
-		public static int Port
-		{
-			get
-			{
-				if (socket != null) return bound;
-				int.TryParse(Environment.GetEnvironmentVariable("GPG_PORT"), out int p);
-				return p > 0 && p < 65536 ? p : 0;
-			}
-		}
+		// This instance's port: the bound one, else the GPG_PORT setting (0 when unset); and the peers' ports.
+		public static int Port { get { return socket != null ? bound : PortOf(Environment.GetEnvironmentVariable("GPG_PORT")); } }
 		public static int[] Peers
 		{
-			get
-			{
-				string s = Environment.GetEnvironmentVariable("GPG_PEERS") ?? "";
-				return s.Split(',').Select(x => int.TryParse(x.Trim(), out int p) ? p : 0)
-					.Where(p => p > 0 && p < 65536 && p != Port).Distinct().ToArray();
-			}
+			get { return (Environment.GetEnvironmentVariable("GPG_PEERS") ?? "").Split(',').Select(PortOf).Where(p => p != 0 && p != Port).Distinct().ToArray(); }
 		}
+		static int PortOf(string s) { return int.TryParse(s?.Trim(), out int p) && p > 0 && p < 65536 ? p : 0; }
 
 		// Closes the socket and clears every plugin stand-in's state (sign-in, scores, rooms, billing).
 		public static void Reset()
 		{
-			Close();
-			failed = 0;
-			inbox.Clear();
-			later.Clear();
-			GPGMultiplayer.Clear();
-			PlayGameServices.Clear();
-			GoogleIAB.Clear();
+			Close(); failed = 0; inbox.Clear(); later.Clear();
+			GPGMultiplayer.Clear(); PlayGameServices.Clear(); GoogleIAB.Clear();
 		}
 
 		// Runs an action at the start of the next frame.
@@ -79,13 +62,7 @@ namespace P31RestKit
 			new Thread(() => Receive(s)) { IsBackground = true, Name = "RoomLink " + port }.Start();
 		}
 
-		static void Close()
-		{
-			UdpClient s = socket;
-			socket = null;
-			bound = 0;
-			s?.Dispose();
-		}
+		static void Close() { UdpClient s = socket; socket = null; bound = 0; s?.Dispose(); }
 
 		static void Receive(UdpClient s)
 		{
