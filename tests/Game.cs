@@ -32,10 +32,11 @@ public static class Game
 	public static void Load(string scene) { EngineLoop.LoadScene(scene); }
 
 	// A town with the language chosen (1 Russian, 2 English): the main menu after the first frames.
-	public static void Town(int lang = 2)
+	public static void Town(int lang = 2, params (string key, int value)[] prefs)
 	{
 		NewPrefs();
 		if (lang > 0) PlayerPrefs.SetInt("lang", lang);
+		foreach ((string key, int value) in prefs) PlayerPrefs.SetInt(key, value);
 		Load("town");
 		Frames(3);
 	}

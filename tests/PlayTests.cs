@@ -9,11 +9,7 @@ public class PlayTests
 	// Single play started and its message closed, the diver in a quiet corner facing +z.
 	static GameObject Single(int level = 1)
 	{
-		Game.NewPrefs();
-		PlayerPrefs.SetInt("lang", 2);
-		PlayerPrefs.SetInt("level", level);
-		Game.Load("town");
-		Game.Frames(3);
+		Game.Town(2, ("level", level));
 		Game.Call("btn_menu.btnSingle");
 		Game.Call("btn_menu.WndClose");
 		Game.Call("btn_menu.WndClose");

@@ -25,11 +25,7 @@ public class TownTests
 	[Fact]
 	public void T2_SavedLevelOffersResetThenContinueShowsMission()
 	{
-		Game.NewPrefs();
-		PlayerPrefs.SetInt("lang", 2);
-		PlayerPrefs.SetInt("level", 3);
-		Game.Load("town");
-		Game.Frames(3);
+		Game.Town(2, ("level", 3));
 		Game.Call("btn_menu.btnSingle");
 		Game.Frames(1);
 		Assert.Equal("Start over", Game.Text("btn_start_over"));
@@ -46,11 +42,7 @@ public class TownTests
 	[Fact]
 	public void T11_WeaponShopBuysRefusesAndUsesGuns()
 	{
-		Game.NewPrefs();
-		PlayerPrefs.SetInt("lang", 2);
-		PlayerPrefs.SetInt("GOLD", 200);
-		Game.Load("town");
-		Game.Frames(3);
+		Game.Town(2, ("GOLD", 200));
 		Game.Call("btn_menu.btnSingle");
 		Game.Call("btn_menu.WndClose");
 		Game.Call("btn_menu.btnShowWeapWnd");
@@ -137,11 +129,7 @@ public class TownTests
 	[Fact]
 	public void T14_SkinsFollowRating()
 	{
-		Game.NewPrefs();
-		PlayerPrefs.SetInt("lang", 2);
-		PlayerPrefs.SetInt("rating", 300);
-		Game.Load("town");
-		Game.Frames(3);
+		Game.Town(2, ("rating", 300));
 		Game.Call("skinz.onShow");
 		Game.Frames(1);
 		Assert.False(Game.Get<Button>("btn_leftar").interactable);
@@ -216,11 +204,7 @@ public class TownTests
 	{
 		Game.Town();
 		Assert.Contains(GameObject.FindGameObjectsWithTag("town_sound"), g => g.GetComponent<AudioSource>().isPlaying);
-		Game.NewPrefs();
-		PlayerPrefs.SetInt("lang", 2);
-		PlayerPrefs.SetInt("Snd", 1);
-		Game.Load("town");
-		Game.Frames(3);
+		Game.Town(2, ("Snd", 1));
 		Assert.DoesNotContain(GameObject.FindGameObjectsWithTag("town_sound"), g => g.GetComponent<AudioSource>().isPlaying);
 	}
 
