@@ -185,8 +185,6 @@ namespace UnityEngine
 			for (Type t = src.GetType(); t != null && t != typeof(Object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					bool engine = t.Assembly == typeof(Object).Assembly;
-					if (!engine && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
 					if (f.Name == "<gameObject>k__BackingField") continue;
 					object v = f.GetValue(src);
 					if (v != null && map.TryGetValue(v, out object mapped)) v = mapped;
@@ -195,9 +193,6 @@ namespace UnityEngine
 				}
 		}
 	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute { }
 
 	public class Component : Object
 	{

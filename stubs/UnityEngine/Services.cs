@@ -169,7 +169,8 @@ namespace UnityEngine
 		public static Object Load(string path, Type type)
 		{
 			if (assets.TryGetValue(path, out Object a) && type.IsInstanceOfType(a)) return a;
-			if (type == typeof(TextAsset) || type == typeof(Object)) return LoadFile(path);
+			if (type == typeof(Object)) return LoadFile(path);
+			if (type == typeof(TextAsset) && LoadFile(path) != null) return LoadFile(path);
 			Object blank = type == typeof(GameObject) ? new GameObject(path, true) : (Object)Activator.CreateInstance(type);
 			blank.name = path;
 			return blank;
