@@ -141,7 +141,7 @@ public class bullet : MonoBehaviour {
 								int fir = -1;
 								foreach (GameObject fff in GameObject.FindGameObjectsWithTag("Enemy")) {
 									fir++;
-									if (fff.name == gameObject.name) {
+									if (fff == gameObject) {
 										break;
 									}
 								}						
