@@ -38,7 +38,6 @@ namespace UnityEngine
 		public static Object Instantiate(Object original)
 		{
 			if (original is GameObject go) return go.CloneTree();
-			if (original is Component c) return c.gameObject.CloneTree().GetComponent(c.GetType());
 			Object copy = (Object)Activator.CreateInstance(original.GetType());
 			copy.name = original.name + "(Clone)";
 			return copy;
@@ -46,11 +45,10 @@ namespace UnityEngine
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			Object copy = Instantiate(original);
-			Transform t = copy is GameObject g ? g.transform : (copy as Component)?.transform;
+			Transform t = (copy as GameObject)?.transform;
 			if (t != null) { t.position = position; t.rotation = rotation; }
 			return copy;
 		}
-		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 	}
 
 	public sealed class GameObject : Object
@@ -64,7 +62,6 @@ namespace UnityEngine
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
 		internal GameObject(string name, bool asset)
 		{
@@ -133,7 +130,6 @@ namespace UnityEngine
 
 		public static GameObject Find(string name) { return scene.FirstOrDefault(g => g.activeInHierarchy && g.name == name); }
 		public static GameObject FindGameObjectWithTag(string tag) { return scene.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return scene.Where(g => g.activeInHierarchy && g.tag == tag).ToArray(); }
 
 		internal void DestroyTree()
@@ -265,7 +261,6 @@ namespace UnityEngine
 				position = p; rotation = r;
 			}
 		}
-		public void SetParent(Transform p) { parent = p; }
 		public Quaternion localRotation { get { return Quaternion.Euler(_localEuler); } set { localEulerAngles = value.eulerAngles; } }
 		public Quaternion rotation
 		{
@@ -286,7 +281,6 @@ namespace UnityEngine
 			get { return _parent == null ? localPosition : _parent.position + _parent.rotation * localPosition; }
 			set { localPosition = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * (value - _parent.position); }
 		}
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
 		public void LookAt(Transform target) { LookAt(target.position); }
 		public void LookAt(Vector3 target)
@@ -325,7 +319,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			Clear();
-			Time.time = 0; Time.frameCount = 0;
+			Time.time = 0;
 			Input.Clear(); GUI.Clear();
 			Application.isQuitting = false;
 		}
@@ -377,7 +371,6 @@ namespace UnityEngine
 				if (pendingLoad.progress >= 1f) { AsyncOperation op = pendingLoad; op.isDone = true; Clear(); Build(op.scene); }
 			}
 			Time.time += FrameTime;
-			Time.frameCount++;
 		}
 
 		internal static bool Step(Coroutine c)

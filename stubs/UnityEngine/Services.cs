@@ -11,7 +11,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float time;
-		public static int frameCount;
 		public static float timeScale = 1f;
 		public static float deltaTime { get { return EngineLoop.FrameTime * timeScale; } }
 	}
@@ -25,7 +24,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 	}
 
@@ -41,9 +39,8 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static Touch[] touches
 		{
-			get { return touching.Select((t, i) => new Touch { fingerId = i, position = t.pos }).ToArray(); }
+			get { return touching.Select(t => new Touch { position = t.pos }).ToArray(); }
 		}
-		public static int touchCount { get { return touching.Count; } }
 
 		// Host: hold a key, or touch a point, for some frames.
 		public static void Hold(KeyCode key, int frames) { held[key] = frames; down.Add(key); }
@@ -104,14 +101,12 @@ namespace UnityEngine
 		static string Get(string key, string kind) { return Values().TryGetValue(key, out string v) && v.StartsWith(kind) ? v.Substring(2) : null; }
 		static void Set(string key, string kind, string v) { Values()[key] = kind + v; File.WriteAllText(loaded, JsonSerializer.Serialize(values)); }
 
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int defaultValue) { string v = Get(key, "i:"); return v == null ? defaultValue : int.Parse(v); }
+		public static int GetInt(string key) { string v = Get(key, "i:"); return v == null ? 0 : int.Parse(v); }
 		public static void SetInt(string key, int value) { Set(key, "i:", value.ToString()); }
 		public static float GetFloat(string key) { string v = Get(key, "f:"); return v == null ? 0f : float.Parse(v, System.Globalization.CultureInfo.InvariantCulture); }
 		public static void SetFloat(string key, float value) { Set(key, "f:", value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
 		public static string GetString(string key) { return Get(key, "s:") ?? ""; }
 		public static void SetString(string key, string value) { Set(key, "s:", value); }
-		public static bool HasKey(string key) { return Values().ContainsKey(key); }
 	}
 
 	public class AsyncOperation : YieldInstruction
