@@ -100,6 +100,10 @@ public class TownTests
 		RaisePurchase("ads2");
 		Assert.Empty(owned);
 		Assert.InRange(PlayerPrefs.GetFloat("noads_year"), DateTime.Now.Year, DateTime.Now.Year + 1);
+		Game.Call("shop.btnCar1");
+		RaisePurchase("car1");
+		Assert.Equal(160, PlayerPrefs.GetInt("GOLD"));
+		Assert.Equal("You bought: 160 gold coins!", Game.Text("wnd0_txt2"));
 	}
 
 	[Fact]
