@@ -37,10 +37,8 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original)
 		{
-			if (original is GameObject go) return go.CloneTree();
-			Object copy = (Object)Activator.CreateInstance(original.GetType());
-			copy.name = original.name + "(Clone)";
-			return copy;
+			// The scripts instantiate only game objects (prefabs and bundle assets).
+			return ((GameObject)original).CloneTree();
 		}
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
