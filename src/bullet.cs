@@ -186,7 +186,8 @@ public class bullet : MonoBehaviour {
 						}
 					}
 					if (hit.collider.gameObject.tag == "medic") {
-						hit.collider.gameObject.GetComponent<BoxCollider>().enabled = false;
+						BoxCollider medicBox = hit.collider.gameObject.GetComponent<BoxCollider>();
+						medicBox.enabled = false;
 						if (Physics.Linecast(v1, v2, out hit))	{
 							if ((hit.collider.gameObject.tag == "Enemy") && (hit.collider.gameObject.name == "medic")) {
 								hit.collider.gameObject.GetComponent<human_movement>().UD.health -= (int)s_timer0[weap_id,5];
@@ -209,7 +210,7 @@ public class bullet : MonoBehaviour {
 								}
 							}
 						}
-						hit.collider.gameObject.GetComponent<BoxCollider>().enabled = true;
+						medicBox.enabled = true;
 					}
 				}
 				

@@ -74,7 +74,7 @@ public class human_movement:MonoBehaviour {
 		UD.eulerA = transform.eulerAngles;
 		UD.health = health;
 		deadtime = 0;
-		UD.tp = new UsrData.tme[4];
+		UD.tp = new UsrData.tme[7];
 		UD.zom = new Vector3[3];
 	}
 	public void DeathReset(){
@@ -291,7 +291,7 @@ public class human_movement:MonoBehaviour {
 			if(mtest.ui.disp == UI_shooter.dis.single && name=="diver"){//reset_single
 					if(!mtest.ui.isWndActive())
 						mtest.ui.ShowMsg(mtest.L.w[mtest.ui.lngN,1,4], mtest.L.w[mtest.ui.lngN , 1,5], PlayerPrefs.GetInt("level").ToString());
-					else mtest.ui.nextdisp = UI_shooter.dis.startlev;
+					else mtest.ui.nextdisp = UI_shooter.dis.dead;
 
 				DeathReset();
 

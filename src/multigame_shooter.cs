@@ -254,7 +254,7 @@ public class multigame_shooter : MonoBehaviour {
 				GD.FD = new pFirmData[numpl];
 				for(int i = 0;i < numpl;i++){
 					GD.FD[i].usrdata = new UsrData();
-					GD.FD[i].usrdata.tp = new UsrData.tme[4];
+					GD.FD[i].usrdata.tp = new UsrData.tme[7];
 				GD.FD[0].usrdata.zom = new Vector3[numpl];
 				}
 				

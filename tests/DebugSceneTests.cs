@@ -11,15 +11,6 @@ using Xunit;
 
 public class DebugSceneTests
 {
-	static string Output(int frames)
-	{
-		StringWriter w = new StringWriter();
-		TextWriter was = Console.Out;
-		Console.SetOut(w);
-		try { Game.Frames(frames); } finally { Console.SetOut(was); }
-		return w.ToString();
-	}
-
 	static void Start(string scene) { Game.NewPrefs(); Game.Load(scene); Game.Frames(1); }
 
 	[Fact]
@@ -88,9 +79,9 @@ public class DebugSceneTests
 		Start("debug");
 		Input.Hold(KeyCode.S, 1);
 		UnityEngine.GUI.Click("RestoreBundle");
-		string o = Output(1);
+		string o = Game.Output(1);
 		Input.Hold(KeyCode.D, 1);
-		o += Output(1);
+		o += Game.Output(1);
 		Assert.Contains("===Byte[] ready", o);
 		Assert.Contains("===YAY! Found the gameobject: Firm1q", o);
 		Assert.Contains("NullReferenceException", o);
@@ -101,7 +92,7 @@ public class DebugSceneTests
 	public void D4_TestAnimPrintsClipsAndStyleMakesButtonStyles()
 	{
 		Start("debug");
-		Assert.Equal("name: idle\nname: walk\n", Output(1).Replace("\r", ""));
+		Assert.Equal("name: idle\nname: walk\n", Game.Output(1).Replace("\r", ""));
 		Game.Call("style.InitStyle");
 		Assert.Equal(9, Game.Get<style>("style").btn_clr.Length);
 		Assert.NotNull(Game.Get<style>("style").btn_clr[2]);
@@ -155,7 +146,6 @@ public class DebugSceneTests
 		robot_play r = Game.Get<robot_play>("robot");
 		Assert.NotEqual(0f, r.transform.eulerAngles.y);
 		Assert.NotEqual(new Vector3(100, 0, 0), r.transform.position);
-		Assert.Equal(4, Game.Get<human_movement>("robot").UD.tp.Length);
 		Assert.Equal(UsrData.tme.forw, Game.Get<human_movement>("robot").UD.tp[0]);
 		Game.Find("diver").transform.position = new Vector3(90, 0, 0);
 		Game.Frames(1);

@@ -42,6 +42,15 @@ public static class Game
 	}
 
 	public static void Frames(int n) { EngineLoop.Frames(n); }
+	// What the run prints in the next frames.
+	public static string Output(int frames)
+	{
+		StringWriter w = new StringWriter();
+		TextWriter was = Console.Out;
+		Console.SetOut(w);
+		try { Frames(frames); } finally { Console.SetOut(was); }
+		return w.ToString();
+	}
 	public static void Call(string target, string arg = null) { Program.Call(target, arg); }
 	public static GameObject Find(string name) { return GameObject.Find(name); }
 	public static string Text(string name) { return GameObject.Find(name).GetComponent<Text>().text; }

@@ -87,6 +87,19 @@ public class PlayTests
 		Assert.Equal("0", Game.Text("BulletTxt"));
 	}
 
+	[Fact]
+	public void T3_WalkingStrafingShootingAndTurningAtOnceKeepsTheHudGoing()
+	{
+		GameObject diver = Single();
+		Input.Hold(KeyCode.W, 20);
+		Input.Hold(KeyCode.A, 20);
+		Input.Hold(KeyCode.Mouse0, 20);
+		Input.mousePosition = new Vector3(Screen.width + 10, 300, 0);
+		Game.Frames(20);
+		Assert.Equal(diver.GetComponent<bullet>().s_timer0[1, 2] + "", Game.Text("BulletTxt"));
+		Assert.NotEqual("12", Game.Text("BulletTxt"));
+	}
+
 	[Theory]
 	[InlineData(null, 82, "health9")]
 	[InlineData("bron1", 85, "health10")]
@@ -151,6 +164,17 @@ public class PlayTests
 		Assert.NotEmpty(Game.Enemies());
 	}
 
+	[Fact]
+	public void T6_DeathWithAWindowOpenIsToldWhenTheWindowCloses()
+	{
+		GameObject diver = Single();
+		Game.Call("btn_menu.btnShowWeapWnd");
+		Hm(diver).UD.health = 0;
+		Game.Frames(1);
+		Game.Call("btn_menu.WndClose");
+		Assert.Equal("You were killed!", Game.Text("ttl_wnd0"));
+	}
+
 	[Theory]
 	[InlineData(1, 2, 0)]
 	[InlineData(8, 1, 1)]
@@ -177,6 +201,17 @@ public class PlayTests
 		Assert.InRange(Hm(diver).UD.health, 53, 56);
 		Assert.True(medic.GetComponent<medics>().en < medic.GetComponent<medics>().Energy);
 		Assert.Equal("sexy_dance", medic.transform.GetChild(0).GetComponent<Animator>().state);
+	}
+
+	[Fact]
+	public void T8_AShotThroughAMedicsHealBoxAloneGoesOnCleanly()
+	{
+		GameObject diver = Single();
+		GameObject medic = GameObject.FindGameObjectsWithTag("medic")[0];
+		medic.transform.position = diver.transform.position + new Vector3(1.5f, 0, 5);
+		Input.Hold(KeyCode.Mouse0, 10);
+		Assert.DoesNotContain("Exception", Game.Output(10));
+		Assert.Equal("11", Game.Text("BulletTxt"));
 	}
 
 	[Fact]
