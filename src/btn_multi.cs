@@ -72,6 +72,7 @@ public class btn_multi : MonoBehaviour {
 			mtest.ml.isRoomLeft = false;
 			
 			mtest.ui.GameReset();
+			mtest.ui.disp = UI_shooter.dis.multi;
 			mtest.ml.StartM();
 		}else{
 			GPGMultiplayer.leaveRoom();
@@ -80,6 +81,14 @@ public class btn_multi : MonoBehaviour {
 			mtest.ml.MultiReset();
 			mtest.ml.f = multigame_shooter.fase.wroom;
 		}
+	}
+
+	// OK of the player-left window: the players left in the room play on.
+	public void btn_multierr_close(){
+		if (PlayerPrefs.GetInt("Snd") == 0) GameObject.Find("click5").GetComponent<AudioSource>().Play();
+		mtest.ml.wndMultiErr.SetActive(false);
+		mtest.ml.isPeerLeft = false;
+		mtest.ui.disp = UI_shooter.dis.multi;
 	}
 
 	public void btn_leaderboard(){

@@ -210,6 +210,48 @@ public class MultiTests : IDisposable
 		Assert.Empty(GPGMultiplayer.getParticipants());
 	}
 
+	// The diver walks and shoots, and both reach the peer.
+	void MovesAndShoots(Peer p)
+	{
+		Vector3 at = Diver().position;
+		Input.Hold(KeyCode.W, 5);
+		Frames(6);
+		Assert.NotEqual(at, Diver().position);
+		Assert.Equal(Diver().position, p.Last("getnews").pos);
+		Input.Hold(KeyCode.Mouse0, 1);
+		Frames(1);
+		Assert.Equal(1, p.Last("getnews").weap_id);
+	}
+
+	[Fact]
+	public void M4_TryAgainAfterTheOtherLeftADuelGivesADuelToPlay()
+	{
+		Peer p = Menu(47670, 47671)[0];
+		Game.Call("btn_multi.btn_2vs6");
+		Playing();
+		p.Send("left");
+		Until(() => Game.Find("wndWaitErr") != null);
+		Game.Call("btn_multi.btn_repeat_wroom");
+		Game.Frames(1);
+		Game.Call("btn_multi.btn_2vs6");
+		Playing();
+		MovesAndShoots(p);
+	}
+
+	[Fact]
+	public void M4_OkAfterOneOfThreeLeftLetsTheOthersPlayOn()
+	{
+		Peer[] p = Menu(47680, 47681, 47682);
+		Game.Call("btn_multi.btn_8");
+		Playing();
+		p[1].Send("left");
+		Until(() => Game.Find("wndMultiErr") != null);
+		Game.Call("btn_multi.btn_multierr_close");
+		Frames(1);
+		Assert.Null(Game.Find("wndMultiErr"));
+		MovesAndShoots(p[0]);
+	}
+
 	[Fact]
 	public void M5_LeaderboardSignsInFirstAndSignInToggles()
 	{
