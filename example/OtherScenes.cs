@@ -32,6 +32,7 @@ public static partial class Scenes
 	{
 		GameObject diver = Obj("diver");
 		Add<CharacterController>(diver);
+		Add<SkinnedMeshRenderer>(diver);
 		Add<AudioSource>(diver);
 		foreach (string s in new[] { "death3", "drowned", "drowned_eng" }) Add<GUITexture>(Obj(s)).enabled = false;
 		Add<ParticleSystem>(Obj("Sphere"));
@@ -48,7 +49,7 @@ public static partial class Scenes
 		robot.transform.position = new Vector3(100, 0, 0);
 		Clips(robot, "Attack01", "DeathSlow");
 		Add<human_movement>(robot);
-		Add<AnimationCntr>(robot); Add<Animator>(robot); Add<CharacterController>(robot);
+		Add<AnimationCntr>(robot); Add<Animator>(robot); Add<CharacterController>(robot); Add<SkinnedMeshRenderer>(robot);
 		robot_play rp = Add<robot_play>(robot);
 		rp.ARROW = Obj("ARROW");
 		rp.snd_shoot = Sound("snd_shoot", robot);
@@ -66,5 +67,6 @@ public static partial class Scenes
 		GameObject arrow = Obj("arrow");
 		arrow.transform.position = new Vector3(0, 0, -50);
 		Add<BoxCollider>(arrow);
+		Add<MeshRenderer>(arrow);
 	}
 }

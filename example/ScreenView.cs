@@ -49,6 +49,6 @@ public static class ScreenView
 		bool ui = g.GetComponent<RectTransform>() != null || gt != null || tx != null;
 		if (ui && (what != null || g.tag == "wnd")) s.Append(new string(' ', depth * 2) + g.name + (g.tag == "wnd" ? " (window)" : "") + (what == null ? "" : ": " + what) + "\n");
 		foreach (Transform c in g.transform)
-			if (b == null || c.GetComponent<Text>() == null) Ui(c.gameObject, ui ? depth + 1 : depth, s);
+			if (b == null || c != g.transform.GetChild(0) || c.GetComponent<Text>() == null) Ui(c.gameObject, ui ? depth + 1 : depth, s);
 	}
 }

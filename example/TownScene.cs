@@ -153,7 +153,7 @@ public static partial class Scenes
 			descs[i] = Label("desc" + (i + 1), weap).gameObject;
 			uses[i] = Btn("use" + (i + 1), weap, "use");
 			buys[i] = Btn("buy" + (i + 1), weap, "buy");
-			prices[i] = Label("price" + (i + 1), weap).gameObject;
+			prices[i] = Label("price" + (i + 1), buys[i]).gameObject;
 		}
 		ww.shop_img1 = imgs[0]; ww.shop_img2 = imgs[1]; ww.shop_img3 = imgs[2];
 		ww.desc1 = descs[0]; ww.desc2 = descs[1]; ww.desc3 = descs[2];

@@ -12,25 +12,6 @@ public struct GameData
 public struct Lang
 {
 	[XmlIgnore] public string [,,]w;
-	// w as nested arrays: XmlSerializer can't write a multidimensional array.
-	public string[][][] table {
-		get {
-			if (w == null) return null;
-			string[][][] t = new string[w.GetLength(0)][][];
-			for(int i = 0; i < t.Length; i++) {
-				t[i] = new string[w.GetLength(1)][];
-				for(int j = 0; j < t[i].Length; j++) {
-					t[i][j] = new string[w.GetLength(2)];
-					for(int k = 0; k < t[i][j].Length; k++) t[i][j][k] = w[i,j,k];
-				}
-			}
-			return t;
-		}
-		set {
-			w = new string[value.Length, value[0].Length, value[0][0].Length];
-			for(int i = 0; i < value.Length; i++) for(int j = 0; j < value[i].Length; j++) for(int k = 0; k < value[i][j].Length; k++) w[i,j,k] = value[i][j][k];
-		}
-	}
 }
 public struct Lngs
 {

@@ -53,6 +53,7 @@ public class btn_menu : MonoBehaviour {
 
 	// The how-to page buttons pass their page, 0 to 2.
 	public void btnHowtoPage(int page){
+		if (PlayerPrefs.GetInt("Snd") == 0) click5.GetComponent<AudioSource>().Play();
 		mtest.ui.cpage = page;
 	}
 

@@ -19,11 +19,14 @@ public static class Game
 		return d;
 	}
 
-	// A fresh prefs file; set prefs after this and before Load.
+	// A fresh prefs file in the test run's folder, the previous one removed; set prefs after this and before Load.
+	static string prefs;
 	public static void NewPrefs()
 	{
 		Directory.SetCurrentDirectory(root);
-		Environment.SetEnvironmentVariable("PREFS_FILE", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json"));
+		if (prefs != null) File.Delete(prefs);
+		prefs = Path.Combine(AppContext.BaseDirectory, "prefs-" + Guid.NewGuid() + ".json");
+		Environment.SetEnvironmentVariable("PREFS_FILE", prefs);
 		UnityEngine.Random.InitState(7);
 		Scenes.Register();
 		GPGMultiplayer.reset();
@@ -41,14 +44,15 @@ public static class Game
 		Frames(3);
 	}
 
-	public static void Frames(int n) { EngineLoop.Frames(n); }
-	// What the run prints in the next frames.
-	public static string Output(int frames)
+	public static void Frames(int n) { for (int i = 0; i < n && !Application.isQuitting; i++) EngineLoop.Frame(); }
+	// What the run prints in the next frames, or while act runs.
+	public static string Output(int frames) { return Output(() => Frames(frames)); }
+	public static string Output(Action act)
 	{
 		StringWriter w = new StringWriter();
 		TextWriter was = Console.Out;
 		Console.SetOut(w);
-		try { Frames(frames); } finally { Console.SetOut(was); }
+		try { act(); } finally { Console.SetOut(was); }
 		return w.ToString();
 	}
 	public static void Call(string target, string arg = null) { Program.Call(target, arg); }

@@ -256,23 +256,13 @@ public class MultiTests : IDisposable
 	public void M5_LeaderboardSignsInFirstAndSignInToggles()
 	{
 		Game.Town();
-		TextWriter stdout = Console.Out;
-		StringWriter output = new StringWriter();
-		Console.SetOut(output);
-		try
-		{
-			Game.Call("btn_menu.btnSignIn");
-			Game.Frames(50);
-			Assert.True(PlayGameServices.isSignedIn());
-			Game.Call("btn_menu.btnSignIn");
-			Assert.False(PlayGameServices.isSignedIn());
-			Game.Call("btn_multi.btn_leaderboard");
-			Game.Frames(50);
-			Assert.True(PlayGameServices.isSignedIn());
-			Assert.DoesNotContain("leaderboard town_rating", output.ToString());
-			Game.Call("btn_multi.btn_leaderboard");
-			Assert.Contains("leaderboard town_rating", output.ToString());
-		}
-		finally { Console.SetOut(stdout); }
+		Game.Call("btn_menu.btnSignIn");
+		Game.Frames(50);
+		Assert.True(PlayGameServices.isSignedIn());
+		Game.Call("btn_menu.btnSignIn");
+		Assert.False(PlayGameServices.isSignedIn());
+		Assert.DoesNotContain("leaderboard town_rating", Game.Output(() => { Game.Call("btn_multi.btn_leaderboard"); Game.Frames(50); }));
+		Assert.True(PlayGameServices.isSignedIn());
+		Assert.Contains("leaderboard town_rating", Game.Output(() => Game.Call("btn_multi.btn_leaderboard")));
 	}
 }

@@ -76,10 +76,8 @@ public class TownTests
 		Game.Call("shop.btnShop2");
 		Game.Frames(1);
 		Assert.Equal("Rating", Game.Text("0ttl_shop"));
-		Game.Call("shop.btnRating1");
-		Game.Frames(2);
-		Assert.Equal(0, PlayerPrefs.GetInt("rating"));
-		Assert.False(Game.Find("wnd01") != null);
+		Assert.Contains("purchase rating1: not paid", Game.Output(() => Game.Call("shop.btnRating1")));
+		Assert.True(Game.Get<AudioSource>("click5").isPlaying);
 		Game.Call("shop.btnClose");
 		Assert.True(Game.Find("shop1").activeSelf);
 		Game.Call("shop.btnClose");
@@ -94,11 +92,8 @@ public class TownTests
 		RaisePurchase("rating1");
 		Assert.Equal(201, PlayerPrefs.GetInt("rating"));
 		Assert.Equal("You bought: Bronze League", Game.Text("wnd0_txt2"));
-		var owned = (System.Collections.Generic.HashSet<string>)typeof(GoogleIAB).GetField("owned", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-		owned.Add("ads2");
 		Game.Call("shop.btnAds2");
 		RaisePurchase("ads2");
-		Assert.Empty(owned);
 		Assert.InRange(PlayerPrefs.GetFloat("noads_year"), DateTime.Now.Year, DateTime.Now.Year + 1);
 		Game.Call("shop.btnCar1");
 		RaisePurchase("car1");

@@ -34,11 +34,11 @@ namespace P31RestKit
 		}
 		static int PortOf(string s) { return int.TryParse(s?.Trim(), out int p) && p > 0 && p < 65536 ? p : 0; }
 
-		// Closes the socket and clears every plugin stand-in's state (sign-in, scores, rooms, billing).
+		// Closes the socket and clears every plugin stand-in's state (sign-in, scores, rooms).
 		public static void Reset()
 		{
 			Close(); failed = 0; inbox.Clear(); later.Clear();
-			GPGMultiplayer.Clear(); PlayGameServices.Clear(); GoogleIAB.Clear();
+			GPGMultiplayer.Clear(); PlayGameServices.Clear();
 		}
 
 		// Runs an action at the start of the next frame.

@@ -195,7 +195,6 @@ namespace UnityEngine
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
 		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
@@ -343,7 +342,6 @@ namespace UnityEngine
 			foreach (GameObject g in GameObject.scene.ToArray()) if (g.transform.parent == null && g.activeInHierarchy) ActivateTree(g);
 		}
 
-		public static void Frames(int n) { for (int i = 0; i < n && !Application.isQuitting; i++) Frame(); }
 
 		public static void Frame()
 		{

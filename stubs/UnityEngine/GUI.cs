@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { MiddleCenter }
 
 	public class GUIStyleState { public Texture2D background; }
 
@@ -20,8 +20,6 @@ namespace UnityEngine
 	{
 		public GUIStyle button = new GUIStyle(), label = new GUIStyle();
 	}
-
-	public class GUILayoutOption { }
 
 	public static class GUI
 	{
@@ -51,7 +49,7 @@ namespace UnityEngine
 
 	public static class GUILayout
 	{
-		public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Button(new Rect(), text); }
+		public static bool Button(string text) { return GUI.Button(new Rect(), text); }
 	}
 
 	public class RectTransform : Component

@@ -43,16 +43,14 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		float until = -1f;
-		public int plays;
-		public void Play() { plays++; until = Time.time + 1f; }
+		public void Play() { until = Time.time + 1f; }
 		public void Stop() { until = -1f; }
 		public bool isPlaying { get { return Time.time < until; } }
 	}
 
 	public class ParticleSystem : Component
 	{
-		public int emitted;
-		public void Emit(int count) { emitted += count; }
+		public void Emit(int count) { }
 	}
 
 	public class Light : Behaviour { public float intensity = 1f; }

@@ -10,9 +10,8 @@ namespace UnityEngine
 		public bool enabled = true;
 		public bool isTrigger;
 		internal virtual Vector3 halfSize { get { return new Vector3(0.5f, 0.5f, 0.5f); } }
-		internal virtual Vector3 offset { get { return Vector3.zero; } }
-		internal Vector3 min { get { return transform.position + offset - halfSize; } }
-		internal Vector3 max { get { return transform.position + offset + halfSize; } }
+		internal Vector3 min { get { return transform.position - halfSize; } }
+		internal Vector3 max { get { return transform.position + halfSize; } }
 		internal bool Contains(Vector3 p)
 		{
 			Vector3 a = min, b = max;
@@ -22,29 +21,22 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
 		public Vector3 size = new Vector3(1, 1, 1);
 		internal override Vector3 halfSize { get { return size / 2f; } }
-		internal override Vector3 offset { get { return center; } }
 	}
-
-	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
 	public class CharacterController : Collider
 	{
-		public Vector3 center;
 		public float radius = 0.5f;
 		public float height = 2f;
 		internal override Vector3 halfSize { get { return new Vector3(radius, height / 2f, radius); } }
-		internal override Vector3 offset { get { return center; } }
-		public CollisionFlags Move(Vector3 motion) { transform.position += motion; return CollisionFlags.None; }
+		public void Move(Vector3 motion) { transform.position += motion; }
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider;
 		public Vector3 point;
-		public float distance;
 	}
 
 	public static class Physics
@@ -68,7 +60,7 @@ namespace UnityEngine
 				if (Slab(origin, d, c.min, c.max, out float t) && t <= best)
 				{
 					best = t;
-					hitInfo = new RaycastHit { collider = c, point = origin + d * t, distance = t };
+					hitInfo = new RaycastHit { collider = c, point = origin + d * t };
 				}
 			}
 			return hitInfo.collider != null;

@@ -17,9 +17,7 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None, Backspace, Tab, Return, Escape, Space, Alpha0, Alpha1, Alpha2, Alpha3,
-		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow, DownArrow, RightArrow, LeftArrow, Mouse0, Mouse1, Mouse2
+		Escape, A, D, S, W, UpArrow, DownArrow, RightArrow, LeftArrow, Mouse0
 	}
 
 	public struct Touch
@@ -68,8 +66,7 @@ namespace UnityEngine
 
 	public static class Handheld
 	{
-		public static int vibrations;
-		public static void Vibrate() { vibrations++; Debug.Log("(vibrate)"); }
+		public static void Vibrate() { Debug.Log("(vibrate)"); }
 	}
 
 	public static class RenderSettings
@@ -197,10 +194,7 @@ namespace UnityEngine
 	{
 		public byte[] bytes;
 		public AssetBundle assetBundle;
-		public WWW(string url)
-		{
-			string path = url.StartsWith("file://") ? url.Substring(7) : url;
-			if (path != string.Empty && File.Exists(path)) { bytes = File.ReadAllBytes(path); assetBundle = AssetBundle.LoadFromFile(path); }
-		}
+		// Its one caller passes an empty address: nothing is fetched.
+		public WWW(string url) { }
 	}
 }
