@@ -342,7 +342,6 @@ namespace UnityEngine
 			foreach (GameObject g in GameObject.scene.ToArray()) if (g.transform.parent == null && g.activeInHierarchy) ActivateTree(g);
 		}
 
-
 		public static void Frame()
 		{
 			OnFrame?.Invoke();
