@@ -108,7 +108,7 @@ public class Player : MonoBehaviour {
 			posFire[2]=Screen.width*GameObject.Find ("fire").GetComponent<RectTransform>().anchorMax.x;
 			posFire[3]=Screen.height*GameObject.Find ("fire").GetComponent<RectTransform>().anchorMax.y;
 			if(Input.touches[i].position.x>posFire[0] && Input.touches[i].position.x<posFire[2] && Input.touches[i].position.y>posFire[1] && Input.touches[i].position.y<posFire[3]){
-				Ray ray = Camera.main.ScreenPointToRay(Input.touches[0].position);
+				Ray ray = Camera.main.ScreenPointToRay(Input.touches[i].position);
 				GetComponent<human_movement>().UD.sht_start_pos=ray.GetPoint(0);
 				GetComponent<human_movement>().UD.sht_end_pos=ray.GetPoint(300);
 				GetComponent<human_movement>().UD.weap_id=weap_id;

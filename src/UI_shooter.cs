@@ -248,17 +248,18 @@ public class UI_shooter : MonoBehaviour
         if(Input.GetKeyDown(KeyCode.Escape))
         {
             // Escape clears the current display and resets the level through GameReset before
-            // choosing between the main menu and quitting.
+            // choosing, by the display it cleared, between the main menu and quitting.
+            dis was=disp;
             disp=dis.no;
             GameReset();            
             bool b=false;
-            if(disp==dis.single)
+            if(was==dis.single)
             {
                 disp=dis.main;
                 b=true;
             }
 
-            if(disp==dis.multi)
+            if(was==dis.multi)
             {
                 disp=dis.main;
                 b=true;
@@ -267,6 +268,18 @@ public class UI_shooter : MonoBehaviour
 
             // Application.Quit has no effect when running inside the Unity editor.
             if(!b)Application.Quit();
+            else
+            {
+                // Back to the main menu as the back button goes there, leaving a multiplayer room.
+                if(mtest.ml.f!=multigame_shooter.fase.no)
+                {
+                    mtest.ml.f=multigame_shooter.fase.no;
+                    GPGMultiplayer.leaveRoom();
+                }
+                onWndDisable(disp);
+                wndMainMenu.SetActive(true);
+                wndGamePlay.SetActive(false);
+            }
         }
     }
     

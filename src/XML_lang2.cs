@@ -1,6 +1,6 @@
 /*
  * Builds the game's interface text table and holds helpers that move text between strings, UTF-8
- * bytes, XML and files. Start creates a Lang and sizes its w array to 20×50×20. It then fills the
+ * bytes, XML and files. Start creates a Lang and sizes its w array to 20×50×50. It then fills the
  * Russian entries through LoadRU and assigns the finished table to mtest.L, so any reader of
  * mtest.L sees the strings only after this component's Start has run. LoadXML reads a TextAsset
  * named by _FileName from Resources into _data. CreateXML writes that same _data to a file under
@@ -52,10 +52,10 @@ public class XML_lang2 : MonoBehaviour {
 		myData = new UserData();
 
 		L = new Lang();
-		// Every index used in LoadRU must stay below 20, 50 and 20 respectively, or the write
+		// Every index used in LoadRU must stay below 20, 50 and 50 respectively, or the write
 		// throws IndexOutOfRangeException; e.g. [1,49,10] fits, [1,50,0] would not. Slots never
 		// assigned stay null.
-		L.w = new string[20,50,20];
+		L.w = new string[20,50,50];
 
 
 		// LoadRU writes straight into L.w, so it has to come after the array is allocated above.
@@ -108,7 +108,7 @@ public class XML_lang2 : MonoBehaviour {
 		L.w[1,10,9] =  "Всего заказов: ";
 		// When a group needs more than ten entries it usually spills into the next row, with the
 		// third index restarting at 0; rows 18 and 49 are the exceptions and run on to third
-		// indexes 13 and 10.
+		// indexes 13 and 24.
 		L.w[1,11,0] =  "Всего произведено: ";
 		L.w[1,11,1] =  "Всего складировано: ";
 		L.w[1,11,2] =  "Суммарная мощность: ";
@@ -385,20 +385,20 @@ public class XML_lang2 : MonoBehaviour {
 		L.w[1,49,8] =  "Рейтинг";
 		L.w[1,49,9] =  "Отправить решение";
 		L.w[1,49,10] =  "Выберите язык";
-		L.w[1,49,10] =  "Уровень графики";
-		L.w[1,49,10] =  "Музыка";
-		L.w[1,49,10] =  "Вкл.";
-		L.w[1,49,10] =  "Выкл.";
-		L.w[1,49,10] =  "Название вашей фирмы";
-		L.w[1,49,10] =  "Время хода в мультиплеере";
-		L.w[1,49,10] =  "Делая покупки в магазине, Вы также инвестируете в развитие игры.";
-		L.w[1,49,10] =  "Отключить рекламу на ";
-		L.w[1,49,10] =  "месяц";
-		L.w[1,49,10] =  "месяца";
-		L.w[1,49,10] =  "месяцев";
-		L.w[1,49,10] =  "год";
-		L.w[1,49,10] =  "лет";
-		L.w[1,49,10] =  "Ваша фирма";
+		L.w[1,49,11] =  "Уровень графики";
+		L.w[1,49,12] =  "Музыка";
+		L.w[1,49,13] =  "Вкл.";
+		L.w[1,49,14] =  "Выкл.";
+		L.w[1,49,15] =  "Название вашей фирмы";
+		L.w[1,49,16] =  "Время хода в мультиплеере";
+		L.w[1,49,17] =  "Делая покупки в магазине, Вы также инвестируете в развитие игры.";
+		L.w[1,49,18] =  "Отключить рекламу на ";
+		L.w[1,49,19] =  "месяц";
+		L.w[1,49,20] =  "месяца";
+		L.w[1,49,21] =  "месяцев";
+		L.w[1,49,22] =  "год";
+		L.w[1,49,23] =  "лет";
+		L.w[1,49,24] =  "Ваша фирма";
 		}
 	/// <summary>
 	/// A default UTF8Encoding replaces invalid byte sequences with U+FFFD instead of throwing, so

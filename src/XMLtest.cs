@@ -43,9 +43,8 @@ public class XMLtest : MonoBehaviour {
 			GameObject.Find("Msg").GetComponent<GUIText>().text = "was send: "+myData._iUser.x;
 			Debug.Log(_data);
 		}
-		// Send must be pressed first: _data stays null until then, and new MemoryStream(null)
-		// throws.
-		if (GUILayout.Button("Receive")){
+		// Receive does nothing until Send has filled _data.
+		if (GUILayout.Button("Receive") && _data != null){
 			XmlSerializer mySerializer = new XmlSerializer(typeof(UserData));
 			MemoryStream memoryStream = new MemoryStream(_data);
 			XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream, Encoding.UTF8);

@@ -9,7 +9,8 @@ public class assetbundleteset : MonoBehaviour
 		AssetBundle ab = AssetBundle.LoadFromFile("Assets/Resources/Firm1q.bytes");
 
 		WWW couch_data = new WWW(string.Empty);
-		couch_data.assetBundle.mainAsset.name = ab.mainAsset.name;
+		if (couch_data.assetBundle != null)
+			couch_data.assetBundle.mainAsset.name = ab.mainAsset.name;
 
 		if (ab.mainAsset == null)
 			Debug.Log("===Nope, sending isn't working");
@@ -18,6 +19,7 @@ public class assetbundleteset : MonoBehaviour
 			AssetBundleCreateRequest serializedAssetBundle = AssetBundle.LoadFromMemoryAsync(couch_data.bytes);
 			Debug.Log("===YAY! sending: " + ab.mainAsset.name);
 		}
+		ab.Unload(false);
 
 	}
 
@@ -38,7 +40,7 @@ public class assetbundleteset : MonoBehaviour
 		if (!isRestored)
 		{
 			Vector3 defaultObjPos = new Vector3(0.0f, 0.0f, 0.0f);
-			Quaternion q = new Quaternion(0, 0, 0, 0);
+			Quaternion q = Quaternion.identity;
 			AssetBundle ab = AssetBundle.LoadFromFile("Assets/Resources/" + name + "q.bytes");
 			if (ab.mainAsset == null)
 				Debug.Log("===Nope, this isn't working");
@@ -47,6 +49,7 @@ public class assetbundleteset : MonoBehaviour
 				Instantiate(ab.mainAsset, defaultObjPos, q);
 				Debug.Log("===YAY! Found the gameobject: " + ab.mainAsset.name);
 			}
+			ab.Unload(false);
 			isRestored = true;
 		}
 	}

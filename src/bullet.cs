@@ -82,7 +82,6 @@ public class bullet : MonoBehaviour {
 							s_timer0[weap_id,3]--;
 							s_timer0[weap_id,2] = s_timer0[weap_id,4];
 						}
-						else return;
 					}
 				}
 				Component [] children = GetComponentsInChildren<ParticleSystem>();

@@ -19,7 +19,7 @@ public static class coords {
 		col[8] = new Vector4(160f, 244.5f, 195f, 244.5f);
 		col[9] = new Vector4(160f, 253f, 195f, 253f);
 		col[10] = new Vector4(160f, 340f, 185f, 340f);
-		col[11] = new Vector4(198f, 325f, 220f, 325f);
+		col[29] = new Vector4(198f, 325f, 220f, 325f);
 		col[11] = new Vector4(195f, 316f, 208f, 316f);
 		col[12] = new Vector4(220f, 289.8f, 261f, 289.8f);
 		col[13] = new Vector4(210f, 280f, 255f, 280f);
@@ -41,7 +41,7 @@ public static class coords {
 	}
 	public static Vector3 GetCoords() {
 		Vector3 v;
-		int i = Random.Range(0,29);
+		int i = Random.Range(0,30);
 		v.x = Random.Range((int)col[i].x,(int)col[i].z);
 		v.y = 0.33f;
 		v.z = Random.Range((int)col[i].y,(int)col[i].w);
@@ -53,7 +53,7 @@ public static class coords {
 		bool f = false;
 		int i = 0;
 		while (!f) {
-		 i = Random.Range(0,29);
+		 i = Random.Range(0,30);
 		f = false;
 		foreach (GameObject fff in GameObject.FindGameObjectsWithTag("Enemy")) {
 			if (fff.GetComponent<move>().coords_int == i) f = true;
@@ -72,7 +72,7 @@ public static class coords {
 		bool f = false;
 		int i = 0;
 		while (!f) {
-		 i = Random.Range(0,29);
+		 i = Random.Range(0,30);
 		f = false;
 		foreach (GameObject fff in GameObject.FindGameObjectsWithTag("Enemy")) {
 			if (fff.GetComponent<move>().coords_int == i) f = true;

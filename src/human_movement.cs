@@ -191,7 +191,7 @@ public class human_movement:MonoBehaviour {
 							
 					}else if(GetComponent<human_movement>().enemy_weap == 2){
 							
-							GameObject.Find ("diver").GetComponent<bullet>().s_timer0[2,2] = GetComponent<bullet>().s_timer0[2,2];
+							GameObject.Find ("diver").GetComponent<bullet>().s_timer0[2,2] += GetComponent<bullet>().s_timer0[2,2];
 							GetComponent<bullet>().s_timer0[2,2] = 0;
 							if(GameObject.Find ("diver").GetComponent<bullet>().s_timer0[2,2] > GameObject.Find ("diver").GetComponent<bullet>().s_timer0[2,4]){
 								GameObject.Find ("diver").GetComponent<bullet>().s_timer0[2,2] = GameObject.Find ("diver").GetComponent<bullet>().s_timer0[2,4];
@@ -216,6 +216,7 @@ public class human_movement:MonoBehaviour {
 							GameObject.Find ("diver").GetComponent<bullet>().s_timer0[3,2] = GameObject.Find ("diver").GetComponent<bullet>().s_timer0[3,4];
 							GameObject.Find ("diver").GetComponent<bullet>().s_timer0[3,3] += 1;
 						}
+						GetComponent<human_movement>().enemy_weap = 0;
 						
 						GameObject.Find ("diver").GetComponent<bullet>().s_timer0[3,3] += GetComponent<bullet>().s_timer0[3,3];
 						GetComponent<bullet>().s_timer0[3,3] = 0;
@@ -227,7 +228,7 @@ public class human_movement:MonoBehaviour {
 						
 					}else if(GetComponent<human_movement>().enemy_weap == 3){
 						
-						GameObject.Find ("diver").GetComponent<bullet>().s_timer0[3,2] = GetComponent<bullet>().s_timer0[3,2];
+						GameObject.Find ("diver").GetComponent<bullet>().s_timer0[3,2] += GetComponent<bullet>().s_timer0[3,2];
 						GetComponent<bullet>().s_timer0[3,2] = 0;
 						if(GameObject.Find ("diver").GetComponent<bullet>().s_timer0[3,2] > GameObject.Find ("diver").GetComponent<bullet>().s_timer0[3,4]){
 							GameObject.Find ("diver").GetComponent<bullet>().s_timer0[3,2] = GameObject.Find ("diver").GetComponent<bullet>().s_timer0[3,4];

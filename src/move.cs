@@ -177,7 +177,7 @@ public class move : MonoBehaviour
         Vector3 temp1 = transform.localEulerAngles;
         transform.LookAt(diver.transform);
 
-        if ((transform.localEulerAngles.y - temp1.y) < (100 + PlayerPrefs.GetInt("level") * 15))
+        if (Mathf.Abs(Mathf.DeltaAngle(temp1.y, transform.localEulerAngles.y)) < (100 + PlayerPrefs.GetInt("level") * 15))
         {
             PlayerNear = true;
             angl = transform.localEulerAngles.y - temp1.y;

@@ -37,7 +37,7 @@ public class multigame_shooter : MonoBehaviour {
 	public int maxplayers = 8;
 	private bool[] ans, msg;//сообщение получено
     string[] arr;// playerParticipantIds;
-	private float[] arr2;
+	private System.Numerics.BigInteger[] arr2;
 	private bool[] leftpl;
 	public int nfirm;
 	public float wtime, wtime2;
@@ -260,7 +260,7 @@ public class multigame_shooter : MonoBehaviour {
 				
 				players = new string[numpl,999];
 				arr = new string[numpl];
-				arr2 = new float[numpl];
+				arr2 = new System.Numerics.BigInteger[numpl];
 				ans = new bool[numpl];
 				msg = new bool[numpl];
 				leftpl = new bool[numpl];
@@ -475,7 +475,7 @@ public class multigame_shooter : MonoBehaviour {
 	public void GetId(){//прив на номер актера
 		string c = string.Empty;
 		string a = string.Empty;
-		float h;
+		System.Numerics.BigInteger h;
 		for(int i = 0;i < arr.Length;i++)
 		{
 			int p = arr[i].Length-1;
@@ -485,11 +485,11 @@ public class multigame_shooter : MonoBehaviour {
 				z = false;
 				c = string.Empty;
 				for( int j = arr[i].Length-1;j > p;j--){c += arr[i][j].GetHashCode()+ string.Empty;}
-				arr2[i] = float.Parse(c);
+				arr2[i] = System.Numerics.BigInteger.Parse(c);
 				for( int j = 0;j < i;j++){if(arr2[i] == arr2[j]){
 						c = string.Empty;
 						for(int x = arr[i].Length-1;x > p-1;x--){c += arr[j][x].GetHashCode()+ string.Empty;}
-						arr2[j] = float.Parse(c);z = true;}}
+						arr2[j] = System.Numerics.BigInteger.Parse(c);z = true;}}
 				}
 		}
 		for(int i = 0; i < arr.Length; i++) //разворачиваем массив, от меньшей хэш суммы, к большей
@@ -580,7 +580,7 @@ public class multigame_shooter : MonoBehaviour {
 	private void onPeerLeftEvent(string participantId){
 		if(PlayerPrefs.GetInt("Snd") == 0){GameObject.Find("wrong").GetComponent<AudioSource>().Play();}
 		if(ui.disp != UI_shooter.dis.endg && ui.disp != UI_shooter.dis.dead){
-		if(f != fase.menu && f != fase.auth){//если не отсоединились от таймаута или подобного
+		if(f != fase.menu && f != fase.auth && sendmyname){//если не отсоединились от таймаута или подобного; before hello builds the players' arrays the room goes on without the leaver
 		ui.disp = UI_shooter.dis.no;
 		leftpl[GetSenderId(participantId)] = true;
 		if(numpl == 2){
@@ -609,7 +609,6 @@ public class multigame_shooter : MonoBehaviour {
 		GPGMultiplayerManager.onRealTimeMessageReceivedEvent += onRealTimeMessageReceivedEvent;
 		GPGMultiplayerManager.onLeftRoomEvent += onDisconnectedOrLeftRoom;
 		GPGMultiplayerManager.onPeerConnectedEvent += onPeerConnectedEvent;
-        GPGMultiplayerManager.onRealTimeMessageReceivedEvent += onRealTimeMessageReceivedEvent;
 		GPGManager.submitScoreFailedEvent += submitScoreFailedEvent;
 		GPGManager.submitScoreSucceededEvent += submitScoreSucceededEvent;
 	}

@@ -26,7 +26,7 @@ public class robot_play : MonoBehaviour {
 		CalcRadius ();
 		ARROW.transform.position = new Vector3 (transform.position.x, 1.48f, transform.position.z);
 		
-		deltatime = 0.4f + 1 / Random.Range (1, 5);	
+		deltatime = 0.4f + 1f / Random.Range (1, 5);	
 		startmovetime = deltatime * 2 + Time.time;
 		
 		LastPosition = transform.position;
@@ -66,7 +66,7 @@ public class robot_play : MonoBehaviour {
 	
 	void FixedUpdate() {
 		if (tag == "Enemy"){
-		deltatime = 0.4f + 1 / Random.Range (1, 5);	
+		deltatime = 0.4f + 1f / Random.Range (1, 5);	
 
 		LastPosition = transform.position;
 		
@@ -129,6 +129,7 @@ public class robot_play : MonoBehaviour {
 			GetComponent<human_movement>().UD.tp[0] = UsrData.tme.forw;
 
 			if (shootingTimer == 0 )MonsterShooting ();
+			else shootingTimer--;
 
 			if (!isRunA) {
 

@@ -92,11 +92,11 @@ public class wnd_weap : MonoBehaviour
                     GameObject.Find("diver").GetComponent<bullet>().s_timer0[1,2] = GameObject.Find("diver").GetComponent<bullet>().s_timer0[1,4];
                 }
                 PreSet();
-                click5.GetComponent<AudioSource>().Play();
+                if (PlayerPrefs.GetInt("Snd") == 0) click5.GetComponent<AudioSource>().Play();
             }
             else
             {
-                wrong.GetComponent<AudioSource>().Play();
+                if (PlayerPrefs.GetInt("Snd") == 0) wrong.GetComponent<AudioSource>().Play();
             }
         }
         if (wnd_weap_shop == 2)
@@ -106,11 +106,11 @@ public class wnd_weap : MonoBehaviour
                 PlayerPrefs.SetInt("MONEY", PlayerPrefs.GetInt("MONEY") - 75);
                 PlayerPrefs.SetInt("bron1", 1);
                 PreSet();
-                click5.GetComponent<AudioSource>().Play();
+                if (PlayerPrefs.GetInt("Snd") == 0) click5.GetComponent<AudioSource>().Play();
             }
             else
             {
-                wrong.GetComponent<AudioSource>().Play();
+                if (PlayerPrefs.GetInt("Snd") == 0) wrong.GetComponent<AudioSource>().Play();
             }    
         }               
     }
@@ -124,11 +124,11 @@ public class wnd_weap : MonoBehaviour
                 PlayerPrefs.SetInt("MONEY", PlayerPrefs.GetInt("MONEY") - 150);
                 PlayerPrefs.SetInt("gun2", 1);
                 PreSet();
-                click5.GetComponent<AudioSource>().Play();                
+                if (PlayerPrefs.GetInt("Snd") == 0) click5.GetComponent<AudioSource>().Play();                
             }
             else
             {
-                wrong.GetComponent<AudioSource>().Play();
+                if (PlayerPrefs.GetInt("Snd") == 0) wrong.GetComponent<AudioSource>().Play();
             }
         }
         if (wnd_weap_shop == 1)
@@ -143,11 +143,11 @@ public class wnd_weap : MonoBehaviour
                     GameObject.Find("diver").GetComponent<bullet>().s_timer0[2,2] = GameObject.Find("diver").GetComponent<bullet>().s_timer0[2,4];
                 }
                 PreSet();
-                click5.GetComponent<AudioSource>().Play();
+                if (PlayerPrefs.GetInt("Snd") == 0) click5.GetComponent<AudioSource>().Play();
             }
             else
             {
-                wrong.GetComponent<AudioSource>().Play();
+                if (PlayerPrefs.GetInt("Snd") == 0) wrong.GetComponent<AudioSource>().Play();
             }
         }
         if (wnd_weap_shop == 2)
@@ -157,11 +157,11 @@ public class wnd_weap : MonoBehaviour
                 PlayerPrefs.SetInt("MONEY", PlayerPrefs.GetInt("MONEY") - 200);
                 PlayerPrefs.SetInt("bron2", 1);
                 PreSet();
-                click5.GetComponent<AudioSource>().Play();
+                if (PlayerPrefs.GetInt("Snd") == 0) click5.GetComponent<AudioSource>().Play();
             }
             else
             {
-                wrong.GetComponent<AudioSource>().Play();
+                if (PlayerPrefs.GetInt("Snd") == 0) wrong.GetComponent<AudioSource>().Play();
             }    
         }               
     }
@@ -175,11 +175,11 @@ public class wnd_weap : MonoBehaviour
                 PlayerPrefs.SetInt("MONEY", PlayerPrefs.GetInt("MONEY") - 450);
                 PlayerPrefs.SetInt("gun3", 1);
                 PreSet();
-                click5.GetComponent<AudioSource>().Play();
+                if (PlayerPrefs.GetInt("Snd") == 0) click5.GetComponent<AudioSource>().Play();
             }
             else
             {
-                wrong.GetComponent<AudioSource>().Play();
+                if (PlayerPrefs.GetInt("Snd") == 0) wrong.GetComponent<AudioSource>().Play();
             }
         }
         if (wnd_weap_shop == 1)
@@ -194,11 +194,11 @@ public class wnd_weap : MonoBehaviour
                     GameObject.Find("diver").GetComponent<bullet>().s_timer0[3,2] = GameObject.Find("diver").GetComponent<bullet>().s_timer0[3,4];
                 }
                 PreSet();
-                click5.GetComponent<AudioSource>().Play();
+                if (PlayerPrefs.GetInt("Snd") == 0) click5.GetComponent<AudioSource>().Play();
             }
             else
             {
-                wrong.GetComponent<AudioSource>().Play();
+                if (PlayerPrefs.GetInt("Snd") == 0) wrong.GetComponent<AudioSource>().Play();
             }
         }
         if (wnd_weap_shop == 2)
@@ -208,11 +208,11 @@ public class wnd_weap : MonoBehaviour
                 PlayerPrefs.SetInt("MONEY", PlayerPrefs.GetInt("MONEY") - 350);
                 PlayerPrefs.SetInt("bron3", 1);
                 PreSet();
-                click5.GetComponent<AudioSource>().Play();
+                if (PlayerPrefs.GetInt("Snd") == 0) click5.GetComponent<AudioSource>().Play();
             }
             else
             {
-                wrong.GetComponent<AudioSource>().Play();
+                if (PlayerPrefs.GetInt("Snd") == 0) wrong.GetComponent<AudioSource>().Play();
             }
         }
     }

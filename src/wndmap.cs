@@ -47,6 +47,7 @@ public class wndmap : MonoBehaviour
                 img.GetComponent<Image>().enabled = true;
                 img.transform.parent = GameObject.Find("img_map").transform;               
                 img.name += "" + i;
+                i++;
                 img.tag = "img_car";
                 SetObjectPos(go, img);      
             }

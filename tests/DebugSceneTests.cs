@@ -79,6 +79,12 @@ public class DebugSceneTests
 		Assert.Contains("===Byte[] ready", o);
 		Assert.Contains("===YAY! Found the gameobject: Firm1q", o);
 		Assert.NotNull(Game.Find("Firm1q(Clone)"));
+		// The bundle file is unloaded after each use, so it loads again and again.
+		UnityEngine.GUI.Click("CreateBundle");
+		Input.Hold(KeyCode.D, 2);
+		o = Game.Output(2);
+		Assert.Equal(3, o.Split("===YAY! sending: Firm1q").Length - 1);
+		Assert.DoesNotContain("Exception", o);
 	}
 
 	[Fact]
@@ -98,6 +104,7 @@ public class DebugSceneTests
 		Start("debug");
 		Assert.Equal("hello boss", mtest.L.w[0, 1, 0]);
 		Assert.Equal("Привет Босс!", mtest.L.w[1, 1, 0]);
+		Assert.Equal(("Выберите язык", "Музыка", "Ваша фирма"), (mtest.L.w[1, 49, 10], mtest.L.w[1, 49, 12], mtest.L.w[1, 49, 24]));
 	}
 
 	[Fact]
@@ -146,6 +153,8 @@ public class DebugSceneTests
 		Vector3 at = r.transform.position;
 		Game.Frames(10);
 		Assert.True((r.transform.position - at).magnitude > 0.2f);
+		Game.Frames(150);	// still near: it shoots again
+		Assert.True(r.snd_shoot.isPlaying);
 	}
 
 	[Fact]

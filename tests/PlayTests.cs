@@ -82,9 +82,26 @@ public class PlayTests
 		Assert.False(b.CanIShot(1));
 		b.s_timer0[1, 2] = 1;
 		b.s_timer[1] = 0;
+		GameObject enemy = Unarmed();
+		enemy.transform.position = diver.transform.position + new Vector3(0, 0, 5);
 		Input.Hold(KeyCode.Mouse0, 60);
 		Game.Frames(60);
 		Assert.Equal("0", Game.Text("BulletTxt"));
+		Assert.Equal(82, Hm(enemy).UD.health);	// the last round is fired too
+	}
+
+	[Fact]
+	public void T4_FireButtonUnderASecondFingerShootsWhereItIsTouched()
+	{
+		GameObject diver = Single();
+		Vector2 fire = new Vector2(930, 130);
+		GameObject enemy = Unarmed();
+		Vector3 at = Camera.main.ScreenPointToRay(fire).GetPoint(3);
+		enemy.transform.position = new Vector3(at.x, 0.3f, at.z);
+		Input.TouchAt(new Vector2(140, 200), 2);	// forward
+		Input.TouchAt(fire, 2);
+		Game.Frames(2);
+		Assert.Equal(82, Hm(enemy).UD.health);
 	}
 
 	[Fact]
@@ -117,6 +134,17 @@ public class PlayTests
 		Assert.True(Game.Get<Image>("Death1").enabled || Game.Get<Image>("Death2").enabled);
 		Game.Frames(1);
 		Assert.Equal("town/health_bar/" + bar, Game.Get<Image>("GScrollbar").sprite.name);
+	}
+
+	[Fact]
+	public void T5_ArmedEnemyFacingAwayDoesNotSeeThePlayerBehind()
+	{
+		GameObject diver = Single();
+		GameObject enemy = Armed();
+		enemy.transform.position = diver.transform.position + new Vector3(-3, 0, 0);
+		enemy.transform.eulerAngles = new Vector3(0, 270, 0);
+		Game.Frames(100);
+		Assert.Equal(100, Hm(diver).UD.health);
 	}
 
 	[Fact]
@@ -235,6 +263,33 @@ public class PlayTests
 		Assert.Equal(1, PlayerPrefs.GetInt("gun2"));
 		Assert.Equal(30, mine.s_timer0[2, 2]);
 		Assert.Equal(0, Hm(armed[1]).enemy_weap);
+	}
+
+	[Fact]
+	public void T9_AGunHeldAlreadyAddsTheEnemysAmmoAndAGunIsTakenOnce()
+	{
+		GameObject diver = Single(5);
+		bullet mine = diver.GetComponent<bullet>();
+		PlayerPrefs.SetInt("gun2", 1);
+		mine.s_timer0[2, 2] = 3;
+		GameObject[] armed = Game.Enemies().Where(e => Hm(e).role == "Enemy" && Hm(e).level_role != "Boss").Take(2).ToArray();
+		Hm(armed[0]).enemy_weap = 2;
+		Hm(armed[1]).enemy_weap = 3;
+		foreach (GameObject e in armed) Hm(e).UD.health = 0;
+		Game.Frames(1);
+		diver.transform.position = armed[0].transform.position;
+		Game.Frames(2);
+		Assert.Equal((30f, 3f), (mine.s_timer0[2, 2], mine.s_timer0[2, 3]));	// 3 + 30: a full magazine, one more and the enemy's in reserve
+		diver.transform.position = armed[1].transform.position;
+		Game.Frames(2);
+		mine.s_timer0[3, 2] = 7;
+		diver.transform.position = new Vector3(390, 0.314f, 390);
+		Game.Frames(2);
+		diver.transform.position = armed[1].transform.position;
+		Game.Frames(2);
+		Assert.Equal(1, PlayerPrefs.GetInt("gun3"));
+		Assert.Equal(0, Hm(armed[1]).enemy_weap);
+		Assert.Equal(7, mine.s_timer0[3, 2]);
 	}
 
 	[Fact]

@@ -182,6 +182,13 @@ public class TownTests
 		Game.Call("btn_menu.btnQuit");
 		Assert.True(Application.isQuitting);
 		Game.Town();
+		Game.Call("btn_menu.btnSingle");
+		Game.Call("btn_menu.WndClose");
+		Input.Hold(KeyCode.Escape, 1);
+		Game.Frames(1);
+		Assert.False(Application.isQuitting);	// single play: Escape goes back to the main menu
+		Assert.True(Game.Find("wndMainMenu").activeSelf);
+		Assert.Null(Game.Find("wndGamePlay"));
 		Input.Hold(KeyCode.Escape, 1);
 		Game.Frames(1);
 		Assert.True(Application.isQuitting);

@@ -122,6 +122,8 @@ namespace UnityEngine
 		public static float Round(float f) { return (float)Math.Round(f); }
 		public static float Floor(float f) { return (float)Math.Floor(f); }
 		public static float Min(float a, float b) { return Math.Min(a, b); }
+		public static float Abs(float f) { return Math.Abs(f); }
+		public static float DeltaAngle(float current, float target) { float d = (target - current) % 360f; if (d > 180f) d -= 360f; if (d < -180f) d += 360f; return d; }
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 		public static float Asin(float f) { return (float)Math.Asin(Math.Max(-1, Math.Min(1, f))); }
 		public static float Tan(float f) { return (float)Math.Tan(f); }

@@ -181,11 +181,15 @@ namespace UnityEngine
 	public class AssetBundle : Object
 	{
 		public Object mainAsset;
+		static HashSet<string> loaded = new HashSet<string>();
 		public static AssetBundle LoadFromFile(string path)
 		{
 			if (!File.Exists(path)) return null;
+			// A bundle file still loaded can't be loaded again until it is unloaded.
+			if (!loaded.Add(Path.GetFullPath(path))) { Console.WriteLine("AssetBundle " + path + " is already loaded"); return null; }
 			return new AssetBundle { name = path, mainAsset = new GameObject(Path.GetFileNameWithoutExtension(path), true) };
 		}
+		public void Unload(bool unloadAllLoadedObjects) { loaded.Remove(Path.GetFullPath(name)); }
 		public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) { return new AssetBundleCreateRequest(); }
 	}
 	public class AssetBundleCreateRequest : AsyncOperation { }
