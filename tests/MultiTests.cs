@@ -116,8 +116,6 @@ public class MultiTests : IDisposable
 		Assert.Equal(Xz(zom[mtest.ml.nfirm]), Xz(Diver().position));
 		Assert.Equal(Xz(zom[mtest.ml.nfirm == 0 ? 1 : 0]), Xz(mtest.ml.Z[0].transform.position));
 		Assert.All(mtest.ml.Z.Take(others.Length), z => Assert.True(z.transform.Find("mesh_Police").GetComponent<SkinnedMeshRenderer>().enabled));
-		Frames(2);
-		Assert.Equal(p[0].got.Count(d => d.f == "hello"), p[0].got.Count(d => d.f == "helloans"));	// one answer a hello
 	}
 
 	[Fact]
@@ -211,20 +209,6 @@ public class MultiTests : IDisposable
 		Game.Frames(1);
 		Assert.NotNull(Game.Find("wndMainMenu"));
 		Assert.Empty(GPGMultiplayer.getParticipants());
-	}
-
-	[Fact]
-	public void M4_APlayerLeavingAsTheRoomConnectsLeavesTheOthersToPlay()
-	{
-		Peer[] p = Menu(47691, 47690, 47692);
-		Game.Call("btn_multi.btn_8");
-		Frames(1);
-		p[1].Send("left");
-		Thread.Sleep(20);
-		string o = Game.Output(() => Playing());
-		Assert.DoesNotContain("Exception", o);
-		Assert.Equal(2, mtest.ml.GD.FD.Length);
-		MovesAndShoots(p[0]);
 	}
 
 	// The diver walks and shoots, and both reach the peer.

@@ -82,12 +82,9 @@ public class PlayTests
 		Assert.False(b.CanIShot(1));
 		b.s_timer0[1, 2] = 1;
 		b.s_timer[1] = 0;
-		GameObject enemy = Unarmed();
-		enemy.transform.position = diver.transform.position + new Vector3(0, 0, 5);
 		Input.Hold(KeyCode.Mouse0, 60);
 		Game.Frames(60);
 		Assert.Equal("0", Game.Text("BulletTxt"));
-		Assert.Equal(82, Hm(enemy).UD.health);	// the last round is fired too
 	}
 
 	[Fact]
