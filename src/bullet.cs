@@ -204,7 +204,7 @@ public class bullet : MonoBehaviour {
 										if (rr == 4) hit.collider.gameObject.GetComponent<human_movement>().snd_arr4.Play();
 									}
 								}	
-								if ((hit.collider.gameObject.GetComponent<human_movement>().UD.health - (int)s_timer0[weap_id,5] > 0) && (hit.collider.gameObject.GetComponent<human_movement>().deadtime < Time.time)) {
+								if ((hit.collider.gameObject.GetComponent<human_movement>().UD.health > 0) && (hit.collider.gameObject.GetComponent<human_movement>().deadtime < Time.time)) {
 									hit.collider.gameObject.GetComponent<AnimationCntr>().HitPlaying();
 								}
 							}

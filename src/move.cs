@@ -227,9 +227,9 @@ public class move : MonoBehaviour
         dist = longer / 10;
         djy = dy * dist / Mathf.Sqrt(Mathf.Pow(dx, 2) + Mathf.Pow(dy, 2));
         djx = dx * dist / Mathf.Sqrt(Mathf.Pow(dx, 2) + Mathf.Pow(dy, 2));
-        djy = Mathf.Lerp(0, djy, (1 / Random.Range(1, 10))) + diver.transform.position.x - djy / 2;
-        djx = Mathf.Lerp(0, djx, (1 / Random.Range(1, 10))) + diver.transform.position.z - djx / 2;
-        return (new Vector3(djy, diver.transform.position.y + 1, djx));
+        djy = Mathf.Lerp(0, djy, (1f / Random.Range(1, 10))) + diver.transform.position.z - djy / 2;
+        djx = Mathf.Lerp(0, djx, (1f / Random.Range(1, 10))) + diver.transform.position.x - djx / 2;
+        return (new Vector3(djx, diver.transform.position.y + 1, djy));
     }
     private void MonsterRun()
     {
