@@ -82,9 +82,9 @@ public class wnd_weap : MonoBehaviour
     {
         if (wnd_weap_shop == 1)
         {
-            if (PlayerPrefs.GetInt("MONEY") >= 2)
+            if (PlayerPrefs.GetInt("MONEY") >= prices[3])
             {
-                PlayerPrefs.SetInt("MONEY", PlayerPrefs.GetInt("MONEY") - 2);
+                PlayerPrefs.SetInt("MONEY", PlayerPrefs.GetInt("MONEY") - prices[3]);
                 GameObject.Find("diver").GetComponent<bullet>().s_timer0[1,3]++;
                 if (GameObject.Find("diver").GetComponent<bullet>().s_timer0[1,2] == 0)
                 {
@@ -101,9 +101,9 @@ public class wnd_weap : MonoBehaviour
         }
         if (wnd_weap_shop == 2)
         {
-            if (PlayerPrefs.GetInt("MONEY") >= 75 )
+            if (PlayerPrefs.GetInt("MONEY") >= prices[6])
             {   
-                PlayerPrefs.SetInt("MONEY", PlayerPrefs.GetInt("MONEY") - 75);
+                PlayerPrefs.SetInt("MONEY", PlayerPrefs.GetInt("MONEY") - prices[6]);
                 PlayerPrefs.SetInt("bron1", 1);
                 PreSet();
                 if (PlayerPrefs.GetInt("Snd") == 0) click5.GetComponent<AudioSource>().Play();
@@ -119,9 +119,9 @@ public class wnd_weap : MonoBehaviour
     {        
         if(wnd_weap_shop == 0)
         {
-            if (PlayerPrefs.GetInt("MONEY") >= 150)
+            if (PlayerPrefs.GetInt("MONEY") >= prices[1])
             {   
-                PlayerPrefs.SetInt("MONEY", PlayerPrefs.GetInt("MONEY") - 150);
+                PlayerPrefs.SetInt("MONEY", PlayerPrefs.GetInt("MONEY") - prices[1]);
                 PlayerPrefs.SetInt("gun2", 1);
                 PreSet();
                 if (PlayerPrefs.GetInt("Snd") == 0) click5.GetComponent<AudioSource>().Play();                
@@ -133,9 +133,9 @@ public class wnd_weap : MonoBehaviour
         }
         if (wnd_weap_shop == 1)
         {
-            if (PlayerPrefs.GetInt("MONEY") >= 10)
+            if (PlayerPrefs.GetInt("MONEY") >= prices[4])
             {
-                PlayerPrefs.SetInt("MONEY", PlayerPrefs.GetInt("MONEY") - 10);
+                PlayerPrefs.SetInt("MONEY", PlayerPrefs.GetInt("MONEY") - prices[4]);
                 GameObject.Find("diver").GetComponent<bullet>().s_timer0[2,3]++;
                 if (GameObject.Find("diver").GetComponent<bullet>().s_timer0[2,2] == 0)
                 {
@@ -152,9 +152,9 @@ public class wnd_weap : MonoBehaviour
         }
         if (wnd_weap_shop == 2)
         {   
-            if (PlayerPrefs.GetInt("MONEY") >= 200 )
+            if (PlayerPrefs.GetInt("MONEY") >= prices[7])
             {  
-                PlayerPrefs.SetInt("MONEY", PlayerPrefs.GetInt("MONEY") - 200);
+                PlayerPrefs.SetInt("MONEY", PlayerPrefs.GetInt("MONEY") - prices[7]);
                 PlayerPrefs.SetInt("bron2", 1);
                 PreSet();
                 if (PlayerPrefs.GetInt("Snd") == 0) click5.GetComponent<AudioSource>().Play();
@@ -170,9 +170,9 @@ public class wnd_weap : MonoBehaviour
     {
         if (wnd_weap_shop == 0)
         {
-            if (PlayerPrefs.GetInt("MONEY") >= 450)
+            if (PlayerPrefs.GetInt("MONEY") >= prices[2])
             {
-                PlayerPrefs.SetInt("MONEY", PlayerPrefs.GetInt("MONEY") - 450);
+                PlayerPrefs.SetInt("MONEY", PlayerPrefs.GetInt("MONEY") - prices[2]);
                 PlayerPrefs.SetInt("gun3", 1);
                 PreSet();
                 if (PlayerPrefs.GetInt("Snd") == 0) click5.GetComponent<AudioSource>().Play();
@@ -184,9 +184,9 @@ public class wnd_weap : MonoBehaviour
         }
         if (wnd_weap_shop == 1)
         {
-            if (PlayerPrefs.GetInt("MONEY") >= 20)
+            if (PlayerPrefs.GetInt("MONEY") >= prices[5])
             {
-                PlayerPrefs.SetInt("MONEY", PlayerPrefs.GetInt("MONEY") - 20);
+                PlayerPrefs.SetInt("MONEY", PlayerPrefs.GetInt("MONEY") - prices[5]);
                 GameObject.Find("diver").GetComponent<bullet>().s_timer0[3,3]++;
                 if (GameObject.Find("diver").GetComponent<bullet>().s_timer0[3,2] == 0)
                 {
@@ -203,9 +203,9 @@ public class wnd_weap : MonoBehaviour
         }
         if (wnd_weap_shop == 2)
         {
-            if (PlayerPrefs.GetInt("MONEY") >= 350 )
+            if (PlayerPrefs.GetInt("MONEY") >= prices[8])
             {
-                PlayerPrefs.SetInt("MONEY", PlayerPrefs.GetInt("MONEY") - 350);
+                PlayerPrefs.SetInt("MONEY", PlayerPrefs.GetInt("MONEY") - prices[8]);
                 PlayerPrefs.SetInt("bron3", 1);
                 PreSet();
                 if (PlayerPrefs.GetInt("Snd") == 0) click5.GetComponent<AudioSource>().Play();
