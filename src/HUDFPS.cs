@@ -75,21 +75,20 @@ public class HUDFPS : MonoBehaviour
 			if (Time.time > deltatime && !isgraf0)
 			{
 				isgraf0 = true;
-				GameObject gObj;
 
 				if ((float)m20 / sumcnt > 0.8f)
 				{
 					PlayerPrefs.SetInt("Graf1", 1);
 					if (GameObject.FindGameObjectsWithTag("graf1").Length == 0)
 					{
-						gObj = Instantiate(Resources.Load("2", typeof(GameObject))) as GameObject;
+						Instantiate(Resources.Load("2", typeof(GameObject)));
 					}
 				}
 				if ((float)m30 / sumcnt > 0.8f)
 				{
 					PlayerPrefs.SetInt("Graf2", 1);
 					if (GameObject.FindGameObjectsWithTag("graf2").Length == 0)
-						gObj = Instantiate(Resources.Load("3", typeof(GameObject))) as GameObject;
+						Instantiate(Resources.Load("3", typeof(GameObject)));
 				}
 				if ((float)m40 / sumcnt > 0.8f)
 					GameObject.Find("Terrain").GetComponent<Terrain>().drawTreesAndFoliage = true;
@@ -99,11 +98,11 @@ public class HUDFPS : MonoBehaviour
 					PlayerPrefs.SetInt("Graf3", 1);
 					if (GameObject.FindGameObjectsWithTag("graf3").Length == 0)
 					{
-						gObj = Instantiate(Resources.Load("0", typeof(GameObject))) as GameObject;
-						gObj = Instantiate(Resources.Load("1", typeof(GameObject))) as GameObject;
-						gObj = Instantiate(Resources.Load("4", typeof(GameObject))) as GameObject;
-						gObj = Instantiate(Resources.Load("5", typeof(GameObject))) as GameObject;
-						gObj = Instantiate(Resources.Load("6", typeof(GameObject))) as GameObject;
+						Instantiate(Resources.Load("0", typeof(GameObject)));
+						Instantiate(Resources.Load("1", typeof(GameObject)));
+						Instantiate(Resources.Load("4", typeof(GameObject)));
+						Instantiate(Resources.Load("5", typeof(GameObject)));
+						Instantiate(Resources.Load("6", typeof(GameObject)));
 					}
 				}
 				PlayerPrefs.SetInt("isgraf0", 1);

@@ -166,7 +166,7 @@ public partial class levels : MonoBehaviour {
 		
 		GameObject.Find("diver").transform.position = coords.GetPlayerCoords();
 		
-		GameObject.Find("diver").transform.localEulerAngles += new Vector3(0, (float)Random.Range(0, 350), 0);
+		GameObject.Find("diver").transform.localEulerAngles += new Vector3(0, Random.Range(0, 350), 0);
 		
 		if(PlayerPrefs.GetInt("GOLD") > 30){
 			PlayerPrefs.SetInt("MONEY", PlayerPrefs.GetInt("GOLD"));
@@ -243,8 +243,8 @@ public partial class levels : MonoBehaviour {
 			instance.name = "Medic "+p+" "+PlayerPrefs.GetInt("level");
 			instance.transform.GetChild(0).tag = "Enemy";
 			instance.tag = "medic";
-			instance.GetComponent<medics>().Energy = (float)Random.Range(15, 45);
-			instance.GetComponent<medics>().recharge_time = (float)Random.Range(15, 90);
+			instance.GetComponent<medics>().Energy = Random.Range(15, 45);
+			instance.GetComponent<medics>().recharge_time = Random.Range(15, 90);
 			instance.transform.GetChild(0).GetComponent<human_movement>().role = "medic";
 		}
 		SetDeadtimeSingle();
@@ -264,7 +264,7 @@ public partial class levels : MonoBehaviour {
 			main_enemies[j_p].GetComponent<human_movement>().enemy_weap = 1;
 			main_enemies[j_p].GetComponent<move>().enabled = true;
 			main_enemies[j_p].GetComponent<move>().AlertDist += 5 * PlayerPrefs.GetInt("level");
-			main_enemies[j_p].GetComponent<move>().tochnost = 2.4f - ((float)PlayerPrefs.GetInt("level")-1) *0.2f;
+			main_enemies[j_p].GetComponent<move>().tochnost = 2.4f - (PlayerPrefs.GetInt("level")-1) *0.2f;
 			main_enemies[j_p].GetComponent<bullet>().enabled = true;
 			//====
 			string m1 = mat[Random.Range(0, 3)]; //material
@@ -363,8 +363,8 @@ public partial class levels : MonoBehaviour {
 			instance.name = "Medic "+p+" "+PlayerPrefs.GetInt("level");
 			instance.transform.GetChild(0).tag = "Enemy";
 			instance.tag = "medic";
-			instance.GetComponent<medics>().Energy = (float)Random.Range(15, 45);
-			instance.GetComponent<medics>().recharge_time = (float)Random.Range(15, 90);
+			instance.GetComponent<medics>().Energy = Random.Range(15, 45);
+			instance.GetComponent<medics>().recharge_time = Random.Range(15, 90);
 			instance.transform.GetChild(0).GetComponent<human_movement>().role = "medic";
 			instance.GetComponentInChildren<MeshRenderer>().enabled = false;
 			string m1 = mat[Random.Range(0, 3)]; //material

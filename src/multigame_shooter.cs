@@ -402,7 +402,7 @@ public class multigame_shooter : MonoBehaviour {
 						GameObject.Find("UI2").GetComponent<kills_stat>().ShowStat(GD.FD[pF.usrdata.nfirm].usrdata.name,GD.FD[GetSenderId(senderParticipantId)].usrdata.name,GD.FD[pF.usrdata.nfirm].usrdata.enemy_weap);
 						if(pF.usrdata.nfirm == nfirm){PlayerPrefs.SetInt("MONEY",(PlayerPrefs.GetInt("MONEY") + 80));
 							PlayerPrefs.SetInt("rating",(PlayerPrefs.GetInt("rating") + 1));
-							PlayGameServices.submitScore(mtest.ml.leaderboardID,(long)PlayerPrefs.GetInt("rating"));}
+							PlayGameServices.submitScore(mtest.ml.leaderboardID,PlayerPrefs.GetInt("rating"));}
 					}
 					Z[GetSenderId(senderParticipantId)-1].GetComponent<human_movement>().UD = pF.usrdata;
 					Z[GetSenderId(senderParticipantId)-1].GetComponent<human_movement>().UD.pos = pF.usrdata.pos;
@@ -422,7 +422,7 @@ public class multigame_shooter : MonoBehaviour {
 						UnityEngine.MonoBehaviour.print("\n\n============== on slave received that i'm a killer  =============== me nfirm: "+nfirm+" pF.usrdata.nfirm: "+pF.usrdata.nfirm);
 						if(pF.usrdata.nfirm == nfirm){PlayerPrefs.SetInt("MONEY",(PlayerPrefs.GetInt("MONEY") + 80));
 							PlayerPrefs.SetInt("rating",(PlayerPrefs.GetInt("rating") + 1));
-							PlayGameServices.submitScore(mtest.ml.leaderboardID,(long)PlayerPrefs.GetInt("rating"));}
+							PlayGameServices.submitScore(mtest.ml.leaderboardID,PlayerPrefs.GetInt("rating"));}
 					}
 					Z[GetSenderId(senderParticipantId)].GetComponent<human_movement>().UD = pF.usrdata;
 					Z[GetSenderId(senderParticipantId)].GetComponent<human_movement>().UD.pos = pF.usrdata.pos;

@@ -181,7 +181,7 @@ public class options : MonoBehaviour {
 			}
 		} else {
 			if (GameObject.FindGameObjectsWithTag ("graf1").Length == 0) {
-				GameObject res = Instantiate (Resources.Load ("2", typeof(GameObject)))as GameObject;	
+				Instantiate (Resources.Load ("2", typeof(GameObject)));	
 			}
 		}
 		if (PlayerPrefs.GetInt ("Graf2") == 0) {
@@ -193,7 +193,7 @@ public class options : MonoBehaviour {
 			}
 		} else {
 			if (GameObject.FindGameObjectsWithTag ("graf2").Length == 0) {
-				GameObject res = Instantiate (Resources.Load ("3", typeof(GameObject)))as GameObject;	
+				Instantiate (Resources.Load ("3", typeof(GameObject)));	
 			}
 		}
 		if (PlayerPrefs.GetInt ("Graf3") == 0) {
@@ -206,11 +206,11 @@ public class options : MonoBehaviour {
 			}
 		} else {
 			if (GameObject.FindGameObjectsWithTag ("graf3").Length == 0) {
-				GameObject res = Instantiate (Resources.Load ("0", typeof(GameObject)))as GameObject;
-				res = Instantiate (Resources.Load ("1", typeof(GameObject)))as GameObject;
-				res = Instantiate (Resources.Load ("4", typeof(GameObject)))as GameObject;
-				res = Instantiate (Resources.Load ("5", typeof(GameObject)))as GameObject;
-				res = Instantiate (Resources.Load ("6", typeof(GameObject)))as GameObject;
+				Instantiate (Resources.Load ("0", typeof(GameObject)));
+				Instantiate (Resources.Load ("1", typeof(GameObject)));
+				Instantiate (Resources.Load ("4", typeof(GameObject)));
+				Instantiate (Resources.Load ("5", typeof(GameObject)));
+				Instantiate (Resources.Load ("6", typeof(GameObject)));
 				GameObject.Find ("Terrain").GetComponent<Terrain> ().drawTreesAndFoliage = true;
 			}
 		}

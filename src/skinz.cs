@@ -41,7 +41,7 @@ public class skinz : MonoBehaviour {
 	
 	public void onShow()
 	{
-		if(mtest.ui.disp != UI_shooter.dis.multi & true)
+		if(mtest.ui.disp != UI_shooter.dis.multi)
 		{
 			GameObject[] MyG = GameObject.FindGameObjectsWithTag("wnd");
 			foreach(GameObject ag in MyG)
