@@ -8,15 +8,15 @@ public class assetbundleteset : MonoBehaviour
 	{
 		AssetBundle ab = AssetBundle.LoadFromFile("Assets/Resources/Firm1q.bytes");
 
-		WWW couch_data = new WWW(string.Empty);
-		if (couch_data.assetBundle != null)
-			couch_data.assetBundle.mainAsset.name = ab.mainAsset.name;
+		WWW www = new WWW(string.Empty);
+		if (www.assetBundle != null)
+			www.assetBundle.mainAsset.name = ab.mainAsset.name;
 
 		if (ab.mainAsset == null)
 			Debug.Log("===Nope, sending isn't working");
 		else
 		{
-			AssetBundleCreateRequest serializedAssetBundle = AssetBundle.LoadFromMemoryAsync(couch_data.bytes);
+			AssetBundle.LoadFromMemoryAsync(www.bytes);
 			Debug.Log("===YAY! sending: " + ab.mainAsset.name);
 		}
 		ab.Unload(false);
@@ -28,7 +28,7 @@ public class assetbundleteset : MonoBehaviour
 		var fileAsText = Resources.Load(name + "q") as TextAsset;
 		if (fileAsText != null)
 		{
-			byte[] couch_data = fileAsText.bytes.Clone() as byte[];
+			byte[] bytes = fileAsText.bytes.Clone() as byte[];
 			Debug.Log("===Byte[] ready");
 		}
 		else Debug.Log("===fileAsText is null");

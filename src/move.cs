@@ -171,8 +171,6 @@ public class move : MonoBehaviour
     private void IsPlayerNear()
     {
         CalcRadius();
-        float angl = 0;
-        float yang = 0;
         bool PlayerNear = false;
         Vector3 temp1 = transform.localEulerAngles;
         transform.LookAt(diver.transform);
@@ -180,8 +178,6 @@ public class move : MonoBehaviour
         if (Mathf.Abs(Mathf.DeltaAngle(temp1.y, transform.localEulerAngles.y)) < (100 + PlayerPrefs.GetInt("level") * 15))
         {
             PlayerNear = true;
-            angl = transform.localEulerAngles.y - temp1.y;
-            yang = transform.localEulerAngles.y;
         }
         transform.localEulerAngles = temp1;
 

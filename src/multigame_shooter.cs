@@ -248,7 +248,6 @@ public class multigame_shooter : MonoBehaviour {
 				UnityEngine.GameObject.Find("diver").GetComponent<human_movement>().DeathReset();
 				mtest.lev.LoadLevelMulti(numpl-1);
 				Z = GameObject.FindGameObjectsWithTag("Enemy");
-				MP = new GPGMultiplayerParticipant[numpl-1];
 				MP = GPGMultiplayer.getParticipants().ToArray();
 				GD = new GameData();//Initializing Data
 				GD.FD = new pFirmData[numpl];
@@ -282,7 +281,6 @@ public class multigame_shooter : MonoBehaviour {
 				}else{
 					isMaster = false;
 					}
-					firmnames an = new firmnames();
 					if(PlayerPrefs.GetString("firmname") == string.Empty){
 						GD.FD[nfirm].usrdata.name = L.w[mtest.ui.lngN,37,0] + " " + 
 							Random.Range(51782,99999);
@@ -381,7 +379,7 @@ public class multigame_shooter : MonoBehaviour {
 							Z[i].GetComponent<human_movement>().onSet();}
 					}
 				}
-				firmnames an = new firmnames();//Здесь присваиваются имена для врагов, то есть др игроков
+				//Здесь присваиваются имена для врагов, то есть др игроков
 				GD.FD[GetSenderId(senderParticipantId)].usrdata = pF.usrdata;//Берем пришедшие данные и присваиваем имена в GD
 				if(GD.FD[GetSenderId(senderParticipantId)].usrdata.name == string.Empty || 
 					GD.FD[GetSenderId(senderParticipantId)].usrdata.name == L.w[1,37,0] || GD.FD[GetSenderId(senderParticipantId)].usrdata.name == L.w[2,37,0]){//На случай если игры разных версий!!!

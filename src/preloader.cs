@@ -11,10 +11,6 @@ public class preloader : MonoBehaviour {
 	{
 		GUI.color = new Color (1f, 1f, 1f, 0.5f);
 		if (isLoading) {
-			float width = Screen.width * 47 / 1024;
-			float height = Screen.height * 14 / 664;
-			float posX = Screen.width * 930 / 1024;
-			float posY = Screen.height * 64 / 664;
 			print ("async.progress: " + async.progress);
 			GameObject.Find ("Image").GetComponent<RectTransform> ().anchorMax = new Vector2(async.progress, 0.099f);
 			GameObject.Find ("Image").GetComponent<RectTransform> ().SetSizeWithCurrentAnchors (RectTransform.Axis.Horizontal, 0f);

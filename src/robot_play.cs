@@ -99,7 +99,6 @@ public class robot_play : MonoBehaviour {
 	}
 	}
 	void IsPlayerNear() {
-		float h = 0;
 		int i;
 		CalcRadius ();
 		if (radius > AlertDist) {
