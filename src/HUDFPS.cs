@@ -34,8 +34,8 @@ public class HUDFPS : MonoBehaviour
 	private bool isgraf0 = false;
 	private int m20 = 0;
 	private int m30 = 0;
-	private int m40 = 0;
 	private int m50 = 0;
+	private int m60 = 0;
 	void Start()
 	{
 		if (PlayerPrefs.GetInt("isgraf0") == 1)
@@ -66,9 +66,9 @@ public class HUDFPS : MonoBehaviour
 			if (fps > 30)
 				++m30;
 			if (fps > 50)
-				++m40;
-			if (fps > 60)
 				++m50;
+			if (fps > 60)
+				++m60;
 
 			++sumcnt;
 
@@ -90,10 +90,10 @@ public class HUDFPS : MonoBehaviour
 					if (GameObject.FindGameObjectsWithTag("graf2").Length == 0)
 						Instantiate(Resources.Load("3", typeof(GameObject)));
 				}
-				if ((float)m40 / sumcnt > 0.8f)
+				if ((float)m50 / sumcnt > 0.8f)
 					GameObject.Find("Terrain").GetComponent<Terrain>().drawTreesAndFoliage = true;
 
-				if ((float)m50 / sumcnt > 0.8f)
+				if ((float)m60 / sumcnt > 0.8f)
 				{
 					PlayerPrefs.SetInt("Graf3", 1);
 					if (GameObject.FindGameObjectsWithTag("graf3").Length == 0)

@@ -48,8 +48,8 @@ public class XMLtest : MonoBehaviour {
 			XmlSerializer mySerializer = new XmlSerializer(typeof(UserData));
 			MemoryStream memoryStream = new MemoryStream(_data);
 			XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream, Encoding.UTF8);
-			UserData _Blah = (UserData)mySerializer.Deserialize(memoryStream);
-			GameObject.Find("Msg").GetComponent<GUIText>().text = "was receive: "+_Blah._iUser.x;
+			UserData _Received = (UserData)mySerializer.Deserialize(memoryStream);
+			GameObject.Find("Msg").GetComponent<GUIText>().text = "was receive: "+_Received._iUser.x;
 			Debug.Log(_data);
 		}		
 	}

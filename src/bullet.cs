@@ -138,9 +138,9 @@ public class bullet : MonoBehaviour {
 						if (mtest.ui.disp == UI_shooter.dis.multi) {
 							if (hit.collider.gameObject.GetComponent<human_movement>().UD.health <= 0) { //nafirm
 								int fir = -1;
-								foreach (GameObject fff in GameObject.FindGameObjectsWithTag("Enemy")) {
+								foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy")) {
 									fir++;
-									if (fff == gameObject) {
+									if (enemy == gameObject) {
 										break;
 									}
 								}						

@@ -55,8 +55,8 @@ public static class coords {
 		while (!f) {
 		 i = Random.Range(0,30);
 		f = false;
-		foreach (GameObject fff in GameObject.FindGameObjectsWithTag("Enemy")) {
-			if (fff.GetComponent<move>().coords_int == i) f = true;
+		foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy")) {
+			if (enemy.GetComponent<move>().coords_int == i) f = true;
 		};
 		if (f) f = false; else f = true;
 		}
@@ -74,8 +74,8 @@ public static class coords {
 		while (!f) {
 		 i = Random.Range(0,30);
 		f = false;
-		foreach (GameObject fff in GameObject.FindGameObjectsWithTag("Enemy")) {
-			if (fff.GetComponent<move>().coords_int == i) f = true;
+		foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy")) {
+			if (enemy.GetComponent<move>().coords_int == i) f = true;
 		};
 		if (f) f = false; else f = true;
 		}

@@ -172,14 +172,14 @@ public class move : MonoBehaviour
     {
         CalcRadius();
         bool PlayerNear = false;
-        Vector3 temp1 = transform.localEulerAngles;
+        Vector3 startAngles = transform.localEulerAngles;
         transform.LookAt(diver.transform);
 
-        if (Mathf.Abs(Mathf.DeltaAngle(temp1.y, transform.localEulerAngles.y)) < (100 + PlayerPrefs.GetInt("level") * 15))
+        if (Mathf.Abs(Mathf.DeltaAngle(startAngles.y, transform.localEulerAngles.y)) < (100 + PlayerPrefs.GetInt("level") * 15))
         {
             PlayerNear = true;
         }
-        transform.localEulerAngles = temp1;
+        transform.localEulerAngles = startAngles;
 
         if ((radius > AlertDist ||
              diver.GetComponent<human_movement>().deadtime > Time.time ||
@@ -192,9 +192,9 @@ public class move : MonoBehaviour
         if (PlayerNear == true && radius < AlertDist && diver.GetComponent<human_movement>().deadtime < Time.time)
         {
             RaycastHit hit;
-            Vector3 player = new Vector3(transform.position.x, transform.position.y + 1, transform.position.z);
-            Vector3 player2 = new Vector3(diver.transform.position.x, diver.transform.position.y + 1, diver.transform.position.z);
-            if (Physics.Linecast(player, player2, out hit))
+            Vector3 myPos = new Vector3(transform.position.x, transform.position.y + 1, transform.position.z);
+            Vector3 diverPos = new Vector3(diver.transform.position.x, diver.transform.position.y + 1, diver.transform.position.z);
+            if (Physics.Linecast(myPos, diverPos, out hit))
             {
                 if (hit.collider.gameObject.tag == "Player")
                 {
@@ -252,11 +252,11 @@ public class move : MonoBehaviour
 
     private void CalcRadius()
     {
-        float diverX = transform.position.x;
-        float fishX = diver.transform.position.x;
-        float diverZ = transform.position.z;
-        float fishZ = diver.transform.position.z;
-        radius = Mathf.Sqrt((diverX - fishX) * (diverX - fishX) + (diverZ - fishZ) * (diverZ - fishZ));
+        float myX = transform.position.x;
+        float diverX = diver.transform.position.x;
+        float myZ = transform.position.z;
+        float diverZ = diver.transform.position.z;
+        radius = Mathf.Sqrt((myX - diverX) * (myX - diverX) + (myZ - diverZ) * (myZ - diverZ));
     }
 
 
