@@ -399,7 +399,7 @@ public class XML : MonoBehaviour
             GUI.Label(_LoadMSG, "Loading from: " + _FileLocation);
             LoadXML();
             // An empty file skips deserialization, which leaves L unchanged.
-            if (_data.ToString() != String.Empty)
+            if (_data != String.Empty)
             {
                 
                 // DeserializeObject returns object, so the result is cast back to Lang here.
